@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CharacterData : MonoBehaviour
+{
+	public string characterName;
+	public int[] attackStrengthValues;
+	public int[] defenseScoreValues;
+	public int[] overClockValues;
+	public int[] AOEValues;
+
+}

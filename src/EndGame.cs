@@ -1,0 +1,16 @@
+/*
+ * Ends the game from a UI callback: tells the player's Player component the game is over, then
+ * hides the continue UI.
+ */
+using UnityEngine;
+
+public class EndGame : MonoBehaviour
+{
+	public GameObject ContinueUI;
+	
+	public void CallGameOver()
+	{
+		Globals.dickBox.player.GetComponent<Player>().Gameover();
+		ContinueUI.SetActive(false);
+	}
+}

@@ -1,0 +1,8 @@
+/*
+ * Declares Global, an empty MonoBehaviour with no fields or methods.
+ */
+using UnityEngine;
+
+public class Global : MonoBehaviour {
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class KSTitle : KSMenu {
+	
+	public override void Load()
+	{
+	}
+	public override void Unload()
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OverclockStartSound : MonoBehaviour {
+
+	public AudioClip[] overclockStartSounds ;
+
+	public void PlayOverclockStartSound(Characters playerType){
+		audio.clip = overclockStartSounds[ (int)playerType ] ;
+		audio.Play() ;
+	}
+}
