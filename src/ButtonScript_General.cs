@@ -160,19 +160,19 @@ public class ButtonScript_General : MonoBehaviour {
             switch (menuLocation.selectedCharacter)
             {
                 case MenuLocation.characterType.dozer:
-                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(PlayerType.Dozer));
+                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(Characters.Dozer));
                     break;
                 case MenuLocation.characterType.ultraCircuit:
-                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(PlayerType.UltraCircuit));
+                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(Characters.UltraCircuit));
                     break;
                 case MenuLocation.characterType.tripleA:
-                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(PlayerType.TripleA));
+                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(Characters.TripleA));
                     break;
                 case MenuLocation.characterType.bolts:
-                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(PlayerType.Bolts));
+                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(Characters.Bolts));
                     break;
                 default: // default to dozer
-                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(PlayerType.Dozer));
+                    PlayerPrefs.SetInt("sessionPlayerType", Convert.ToInt32(Characters.Dozer));
                     break;
             }
 

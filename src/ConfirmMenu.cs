@@ -38,7 +38,7 @@ public class ConfirmMenu : MonoBehaviour
     void updateSelectedFields()
     {
         
-        int sessionPlayerType = PlayerPrefs.GetInt("sessionPlayerType", Convert.ToInt32(PlayerType.UltraCircuit));
+        int sessionPlayerType = PlayerPrefs.GetInt("sessionPlayerType", Convert.ToInt32(Characters.UltraCircuit));
         int primaryWeapon = PlayerPrefs.GetInt("primaryWeapon", 5);
         int secondaryWeapon = PlayerPrefs.GetInt("secondaryWeapon", 7);
         int startingLevel = PlayerPrefs.GetInt("startingLevel", 0);

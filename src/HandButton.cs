@@ -9,7 +9,7 @@ public class HandButton : MonoBehaviour {
 	
     void UpdateHandIcon() {
         Player playerScript = Globals.dickBox.player.GetComponent<Player>();
-        if(playerScript.joystickLeft.side == mainOptions.Left) {
+        if(playerScript.joystickLeft.side == CustomThumbstick.joystickSide.LEFT) {
             gameObject.GetComponent<UISprite>().spriteName = "Handed_R";
         } else {
             gameObject.GetComponent<UISprite>().spriteName = "Handed_L";

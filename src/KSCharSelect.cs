@@ -60,7 +60,7 @@ public class KSCharSelect : KSMenu {
 
 	public void Upgrade(SkillBar skillbar)
 	{
-		if(skillbar.currency == SkillBar.Currency.Gold)
+		if(skillbar.currency == SkillBar.CurrencyType.Gold)
 		{
 			if(skillbar.level < 5)
 			{
@@ -100,7 +100,7 @@ public class KSCharSelect : KSMenu {
 		{
 			
 		
-			if(skillbar.currency == SkillBar.Currency.Gold)
+			if(skillbar.currency == SkillBar.CurrencyType.Gold)
 			{
 				Soomla.Store.StoreInventory.TakeItem("KS_Gold",skillbar.price);
 				skillbar.UpdateBar(skillbar.level+1,goldUpgradeCosts[skillbar.level+1]);

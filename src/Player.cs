@@ -240,7 +240,7 @@ public class Player : MonoBehaviour {
         SaveDataManager.saveData.session.gold = gold;
         SaveDataManager.saveData.session.multiplier = Globals.dickBox.currentMultiplier;
 
-        if(joystickLeft.side == Side.Left) {
+        if(joystickLeft.side == CustomThumbstick.joystickSide.LEFT) {
             SaveDataManager.saveData.settings.leftHanded = false;
         } else {
             SaveDataManager.saveData.settings.leftHanded = true;

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class SkillBar : MonoBehaviour {
 
+	public enum SkillType {ATK, DEF, OVC, AOE};
+	public enum CurrencyType {Gold, Coolant};
+
 	public UISprite level1;
 	public UISprite level2;
 	public UISprite level3;

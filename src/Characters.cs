@@ -3,7 +3,7 @@
  */
 using UnityEngine;
 
-public enum PlayerTypes
+public enum Characters
 {
 	UltraCircuit = 0,
 	Dozer = 1,

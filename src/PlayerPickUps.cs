@@ -1,0 +1,7 @@
+/*
+ * The pickups that the RAD spawner drops.
+ */
+public enum PlayerPickUps
+{
+	HealthPack, SpeedBoost, ElectricalField, Nuke
+}
