@@ -5,8 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A fresh run of the game for one test: its own PlayerPrefs folder, an empty engine, and the
-// game's static state as a new start of the program leaves it.
+// A run of the game through the host's scenes, with its own PlayerPrefs folder.
 public class TestGame : IDisposable
 {
 	public readonly string Folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
@@ -15,17 +14,13 @@ public class TestGame : IDisposable
 	{
 		Directory.CreateDirectory(Folder);
 		Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_DIR", Folder);
-		Restart();
+		Scenes.Start();
 	}
 
 	// As if the program stopped and started again: what is on disk stays.
-	public void Restart()
-	{
-		Engine.Reset();
-		Soomla.Store.StoreInventory.Reload();
-		SaveDataFirstTimeLoad.firstTimeLoaded = false;
-		SaveDataManager.saveData = null;
-	}
+	public void Restart() { Scenes.Start(); }
+
+	public void Wait(float seconds) { Engine.Run(seconds); }
 
 	public void Dispose()
 	{

@@ -289,23 +289,13 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static readonly List<string> layerNames = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+		internal static string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 
-		// The host names the project's layers; a name not yet named gets the next free layer.
-		public static int NameToLayer(string name)
-		{
-			int i = layerNames.IndexOf(name);
-			if (i >= 0)
-				return i;
-			if (layerNames.Count >= 32)
-				return -1;
-			layerNames.Add(name);
-			return layerNames.Count - 1;
-		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < layerNames.Count ? layerNames[layer] : ""; }
+		public static int NameToLayer(string name) { return Array.IndexOf(layerNames, name); }
+		public static string LayerToName(int layer) { return layer >= 0 && layer < layerNames.Length ? layerNames[layer] ?? "" : ""; }
 	}
 
 	public class GUIContent

@@ -65,6 +65,12 @@ namespace UnityEngine
 			return go;
 		}
 
+		// The project's layer names, as its tag manager holds them.
+		public static void NameLayer(int layer, string name)
+		{
+			LayerMask.layerNames[layer] = name;
+		}
+
 		internal static void Register(GameObject go) { scene.Add(go); }
 		internal static List<GameObject> SceneObjects() { return scene.FindAll(go => !go.destroyed); }
 

@@ -1,0 +1,137 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+// Plays Unity's part: starts at the splash scene and reads one command a line from standard input.
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Start();
+		string line;
+		while (!Application.Quitting && (line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#"))
+				continue;
+			Console.WriteLine("> " + line);
+			if (line == "quit")
+				break;
+			try
+			{
+				Run(line);
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+			{
+				Console.WriteLine("? " + e.Message);
+			}
+		}
+	}
+
+	static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+	public static void Run(string line)
+	{
+		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		string rest = line.Substring(words[0].Length).Trim();
+		switch (words[0])
+		{
+			case "wait":
+				Engine.Run(Number(words[1]));
+				break;
+			case "click":
+				Click(rest);
+				Engine.Frame();
+				break;
+			case "gui":
+				GUI.Press(rest);
+				Engine.Frame();
+				break;
+			case "key":
+				Input.Tap(((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)).ToString());
+				Engine.Frame();
+				break;
+			case "button":
+				Input.Tap(words[1]);
+				Engine.Frame();
+				break;
+			case "show":
+				Show(rest);
+				break;
+			case "prefs":
+				foreach (KeyValuePair<string, string> p in PlayerPrefs.All)
+					Console.WriteLine(p.Key + " = " + p.Value.Substring(1));
+				break;
+			default:
+				Console.WriteLine("? unknown command: " + words[0] + " (wait, click, gui, key, button, show, prefs, quit)");
+				break;
+		}
+	}
+
+	// NAME, or NAME N for the Nth active object of that name; NGUI clicks what has an enabled collider.
+	public static void Click(string target)
+	{
+		int n = 1;
+		int space = target.LastIndexOf(' ');
+		if (space > 0 && int.TryParse(target.Substring(space + 1), out n))
+			target = target.Substring(0, space);
+		else
+			n = 1;
+		GameObject[] found = Active().Where(go => go.name == target).ToArray();
+		if (found.Length < n)
+		{
+			Console.WriteLine("? nothing active is named " + target);
+			return;
+		}
+		GameObject hit = found[n - 1];
+		Collider collider = hit.GetComponent<Collider>();
+		if (collider == null || !collider.enabled)
+		{
+			Console.WriteLine("? " + target + " cannot be clicked now");
+			return;
+		}
+		hit.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	static IEnumerable<GameObject> Active()
+	{
+		return UnityEngine.Object.FindObjectsOfType<GameObject>();
+	}
+
+	// Every active object with a label, sprite or button, under its root; or only NAME's subtree.
+	static void Show(string root)
+	{
+		Console.WriteLine("scene " + Application.loadedLevelName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
+		foreach (GameObject go in Active())
+		{
+			if (go.transform.parent != null || (root.Length > 0 && go.name != root))
+				continue;
+			Console.WriteLine(go.name);
+			foreach (Transform t in go.GetComponentsInChildren<Transform>())
+			{
+				string text = Describe(t.gameObject);
+				if (text != null)
+					Console.WriteLine("  " + t.name + " " + text);
+			}
+		}
+		foreach (string text in GUI.Shown)
+			Console.WriteLine("gui \"" + text + "\"");
+	}
+
+	static string Describe(GameObject go)
+	{
+		List<string> parts = new List<string>();
+		UILabel label = go.GetComponent<UILabel>();
+		if (label != null && label.enabled)
+			parts.Add("\"" + label.text.Replace("\n", " ") + "\"");
+		UISprite sprite = go.GetComponent<UISprite>();
+		if (sprite != null && sprite.enabled && sprite.spriteName != go.name)
+			parts.Add("[" + sprite.spriteName + "]");
+		Collider collider = go.GetComponent<Collider>();
+		if (go.GetComponent<UIButton>() != null || go.GetComponent<LevelButton>() != null)
+			parts.Add(collider != null && collider.enabled ? "(button)" : "(button, off)");
+		return parts.Count > 0 ? string.Join(" ", parts) : null;
+	}
+}
