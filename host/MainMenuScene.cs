@@ -196,7 +196,7 @@ public static class MainMenuScene
 		bar.currency = currency;
 		UISprite[] levels = new UISprite[5];
 		for (int i = 0; i < 5; i++)
-			levels[i] = Make.Sprite(name + "Level" + (i + 1), bar.transform, "Lvl_Inactive");
+			levels[i] = Make.Sprite(name + "Level" + (i + 1), bar.transform, "Lvl" + (i + 1) + "_Inactive");
 		bar.level1 = levels[0]; bar.level2 = levels[1]; bar.level3 = levels[2]; bar.level4 = levels[3]; bar.level5 = levels[4];
 		GameObject button = Make.Button(name + "UpgradeButton", bar.transform, Make.Call(menu, "Upgrade", bar), Make.Call(sounds, "playSound", menuSound.Gold));
 		bar.UpgradeLabel = Make.Label(name + "UpgradeLabel", button.transform, "Upgrade");

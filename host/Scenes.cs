@@ -15,6 +15,7 @@ public static class Scenes
 		Engine.NameLayer(13, "Wall");
 		Engine.AddScene(First, () => Make.Add<SplashScreen>("SplashScreen"));
 		Engine.AddScene("MainMenuRedux02", MainMenuScene.Build);
+		Engine.AddScene("LoadingScreen", LoadingScene.Build);
 	}
 
 	// A new start of the game: the engine and the scripts' static state as the program begins.

@@ -17,7 +17,7 @@ public class MenuHUD : MonoBehaviour {
 	public void updateHUD(KSMenu currentMenu_)
 	{
 		currentMenu = currentMenu_;
-		if(currentMenu_.menuType != MenuState.Menu)
+		if(currentMenu_.menuType != MenuState.Title)
 		{
 			backButton.SetActive(true);
 			storeButton.SetActive(true);

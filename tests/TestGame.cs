@@ -22,6 +22,20 @@ public class TestGame : IDisposable
 
 	public void Wait(float seconds) { Engine.Run(seconds); }
 
+	// What a player does, as the host's commands do it.
+	public void Click(string name) { Program.Run("click " + name); }
+	public void Key(KeyCode key) { Program.Run("key " + key); }
+
+	public static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	public static string Text(string name) { return Find<UILabel>(name).text; }
+	public static string SpriteName(string name) { return Find<UISprite>(name).spriteName; }
+	public static int Gold { get { return Soomla.Store.StoreInventory.GetItemBalance("KS_Gold"); } }
+
+	// From the splash to the main menu's title screen.
+	public TestGame AtTitle() { Wait(2.2f); return this; }
+	public UISprite LevelButton(int n) { return UnityEngine.Object.FindObjectsOfType<LevelButton>()[n - 1].GetComponent<UISprite>(); }
+	public MenuState Screen { get { return UnityEngine.Object.FindObjectOfType<MenuManager>().currentMenu.menuType; } }
+
 	public void Dispose()
 	{
 		Engine.Reset();

@@ -483,6 +483,9 @@ namespace UnityEngine
 			}
 			co.done = true;
 			coroutines.Remove(co);
+			// A coroutine that waited for this one goes on at once, as in Unity.
+			foreach (Coroutine waiting in coroutines.FindAll(c => c.waitingOn == co))
+				Advance(waiting);
 		}
 
 		static void RunCoroutines(bool endOfFrame)
@@ -579,7 +582,10 @@ namespace UnityEngine
 					doomed.Remove(d);
 					DestroyNow(d.Key);
 				}
-			if (pendingLevel != null)
+			// An async load waits at 0.9 while its scene activation is held back, as Unity's does.
+			if (pendingOperation != null && !pendingOperation.allowSceneActivation)
+				pendingOperation.progress = 0.9f;
+			else if (pendingLevel != null)
 			{
 				string level = pendingLevel;
 				pendingLevel = null;
@@ -618,7 +624,10 @@ namespace UnityEngine
 			Application.loadedLevelName = name;
 			Time.LevelLoaded();
 			if (pendingOperation != null)
+			{
 				pendingOperation.isDone = true;
+				pendingOperation.progress = 1;
+			}
 			pendingOperation = null;
 			WakePending();
 			foreach (MonoBehaviour mb in Live())
@@ -650,7 +659,7 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get { return isDone ? 1 : 0; } }
+		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
 		public int priority;
 	}
