@@ -24,6 +24,8 @@ public static class Scenes
 		Engine.Reset();
 		Soomla.Store.StoreInventory.Reload();
 		GooglePlayGames.PlayGamesPlatform.Reset();
+		FacebookAndroid.logout();
+		TwitterAndroid.logout();
 		SaveDataFirstTimeLoad.firstTimeLoaded = false;
 		SaveDataManager.saveData = null;
 		Globals.playConnected = Globals.soomlaConnected = Globals.fbConnected = false;

@@ -29,11 +29,12 @@ namespace UnityEngine
 		public static int SceneIndex(string name) { return builders.FindIndex(b => b.Key == name); }
 		public static string SceneName(int index) { return index >= 0 && index < builders.Count ? builders[index].Key : null; }
 
-		// Clears everything, as a new run of the program does.
+		// Ends the run as quitting does (OnDisable and OnDestroy), and clears everything for a new one.
 		public static void Reset()
 		{
 			foreach (GameObject go in scene.ToArray())
-				go.destroyed = true;
+				if (!go.destroyed && go.transform.parent == null)
+					DestroyNow(go);
 			scene.Clear();
 			builders.Clear();
 			coroutines.Clear();
