@@ -53,6 +53,9 @@ public static class Program
 				Input.Tap(((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)).ToString());
 				Engine.Frame();
 				break;
+			case "stick":
+				Stick(words[1], Number(words[2]), Number(words[3]), Number(words[4]));
+				break;
 			case "button":
 				Input.Tap(words[1]);
 				Engine.Frame();
@@ -68,6 +71,18 @@ public static class Program
 				Console.WriteLine("? unknown command: " + words[0] + " (wait, click, gui, key, button, show, prefs, quit)");
 				break;
 		}
+	}
+
+	// A gamepad stick held at (X, Y) for the time given, then let go; the thumbsticks read these axes.
+	public static void Stick(string side, float x, float y, float seconds)
+	{
+		bool left = side == "left";
+		Input.SetAxis(left ? "JoystickLeftX" : "JoystickRightY", x);
+		Input.SetAxis(left ? "JoystickLeftY" : "JoystickRightX", -y);
+		Engine.Run(seconds);
+		Input.SetAxis(left ? "JoystickLeftX" : "JoystickRightY", 0);
+		Input.SetAxis(left ? "JoystickLeftY" : "JoystickRightX", 0);
+		Engine.Frame();
 	}
 
 	// NAME, or NAME N for the Nth active object of that name; NGUI clicks what has an enabled collider.
@@ -129,6 +144,12 @@ public static class Program
 		UISprite sprite = go.GetComponent<UISprite>();
 		if (sprite != null && sprite.enabled && sprite.spriteName != go.name)
 			parts.Add("[" + sprite.spriteName + "]");
+		TextMesh mesh = go.GetComponent<TextMesh>();
+		if (mesh != null)
+			parts.Add("\"" + mesh.text + "\"");
+		Health health = go.GetComponent<Health>();
+		if (health != null)
+			parts.Add(string.Format(CultureInfo.InvariantCulture, "health {0:0.#}/{1:0.#} at ({2:0.0}, {3:0.0})", health.currentHealth, health.maxHealth, go.transform.position.x, go.transform.position.z));
 		Collider collider = go.GetComponent<Collider>();
 		if (go.GetComponent<UIButton>() != null || go.GetComponent<LevelButton>() != null)
 			parts.Add(collider != null && collider.enabled ? "(button)" : "(button, off)");

@@ -7,15 +7,23 @@ public static class Scenes
 
 	public static void Register()
 	{
-		Engine.NameLayer(8, "Player");
-		Engine.NameLayer(9, "Enemy");
-		Engine.NameLayer(10, "Ground");
-		Engine.NameLayer(11, "HurtEnemy");
-		Engine.NameLayer(12, "HurtPlayer");
-		Engine.NameLayer(13, "Wall");
+		Engine.NameLayer(Prefabs.PlayerLayer, "Player");
+		Engine.NameLayer(Prefabs.EnemyLayer, "Enemy");
+		Engine.NameLayer(Prefabs.HurtEnemyLayer, "HurtEnemy");
+		Engine.NameLayer(Prefabs.HurtPlayerLayer, "HurtPlayer");
+		Engine.NameLayer(Prefabs.WallLayer, "Wall");
+		Engine.NameLayer(Prefabs.GroundLayer, "Ground");
+		// A weapon's hits go only to the other side.
+		Physics.IgnoreLayerCollision(Prefabs.HurtEnemyLayer, Prefabs.PlayerLayer);
+		Physics.IgnoreLayerCollision(Prefabs.HurtPlayerLayer, Prefabs.EnemyLayer);
+		Physics.IgnoreLayerCollision(Prefabs.HurtEnemyLayer, Prefabs.HurtPlayerLayer);
+		Physics.IgnoreLayerCollision(Prefabs.HurtEnemyLayer, Prefabs.HurtEnemyLayer);
+		Physics.IgnoreLayerCollision(Prefabs.HurtPlayerLayer, Prefabs.HurtPlayerLayer);
 		Engine.AddScene(First, () => Make.Add<SplashScreen>("SplashScreen"));
 		Engine.AddScene("MainMenuRedux02", MainMenuScene.Build);
 		Engine.AddScene("LoadingScreen", LoadingScene.Build);
+		foreach (LevelStats level in GameData.Levels())
+			Engine.AddScene(level.sceneName, LevelScene.Build);
 	}
 
 	// A new start of the game: the engine and the scripts' static state as the program begins.

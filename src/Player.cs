@@ -208,6 +208,7 @@ public class Player : MonoBehaviour {
 
         if(SaveDataManager.saveData.settings.leftHanded) {
             ToggleLeftRightHand();
+            SaveDataManager.saveData.settings.leftHanded = true;
         }
 
         LoadWeaponFromPlayerPrefs();

@@ -33,6 +33,25 @@ public class TestGame : IDisposable
 
 	// From the splash to the main menu's title screen.
 	public TestGame AtTitle() { Wait(2.2f); return this; }
+	// Straight into a level from the title screen, with the save as the test set it.
+	public TestGame InLevel(string scene = "CourtyardRedux")
+	{
+		Application.LoadLevel(scene);
+		Wait(0.1f);
+		return this;
+	}
+	public static Player Player { get { return Globals.dickBox.player.GetComponent<Player>(); } }
+	public static WaveController Waves { get { return Globals.dickBox.waveController.GetComponent<WaveController>(); } }
+	public void Stick(string side, float x, float y, float seconds) { Program.Stick(side, x, y, seconds); }
+
+	// An enemy of the first wave's kind, placed by hand where the test wants it.
+	public static GameObject Enemy(Vector3 position, int prefab = 0)
+	{
+		GameObject enemy = (GameObject)UnityEngine.Object.Instantiate(Waves.waves[0].enemyPrefabs[prefab], position, Quaternion.identity);
+		Waves.enemyList.Add(enemy);
+		return enemy;
+	}
+
 	public UISprite LevelButton(int n) { return UnityEngine.Object.FindObjectsOfType<LevelButton>()[n - 1].GetComponent<UISprite>(); }
 	public MenuState Screen { get { return UnityEngine.Object.FindObjectOfType<MenuManager>().currentMenu.menuType; } }
 

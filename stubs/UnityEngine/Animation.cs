@@ -62,8 +62,9 @@ namespace UnityEngine
 		public float normalizedTime { get { return length > 0 ? time / length : 1; } set { time = value * length; } }
 	}
 
-	// Events that a builder names: at this time of the clip (or after the parameter is set), send the message.
-	public struct AnimationMark { public string key, message; public float time; }
+	// Events that a builder names: at this time of the clip (or after the parameter is set), send the
+	// message; with a repeat, again every repeat seconds while the parameter stays on, as a looping clip does.
+	public struct AnimationMark { public string key, message; public float time, repeat; }
 
 	public class Animation : Behaviour, ITicking, System.Collections.IEnumerable
 	{
@@ -166,7 +167,7 @@ namespace UnityEngine
 		public int layerCount = 1;
 		public AnimatorCullingMode cullingMode;
 		readonly float[] layerWeights = new float[8];
-		readonly List<KeyValuePair<float, string>> due = new List<KeyValuePair<float, string>>();
+		readonly List<KeyValuePair<float, AnimationMark>> due = new List<KeyValuePair<float, AnimationMark>>();
 		int current = -1;
 		float stateTime;
 
@@ -174,7 +175,7 @@ namespace UnityEngine
 		{
 			stateDefs.Add(new AnimatorStateDef { name = name, parameter = parameter, length = length, loop = loop });
 		}
-		public void AddEvent(string parameter, float time, string message) { marks.Add(new AnimationMark { key = parameter, time = time, message = message }); }
+		public void AddEvent(string parameter, float time, string message, float repeat = 0) { marks.Add(new AnimationMark { key = parameter, time = time, message = message, repeat = repeat }); }
 
 		public static int StringToHash(string name) { unchecked { int h = 17; foreach (char c in name) h = h * 31 + c; return h; } }
 
@@ -191,7 +192,7 @@ namespace UnityEngine
 		{
 			foreach (AnimationMark m in marks)
 				if (m.key == name)
-					due.Add(new KeyValuePair<float, string>(m.time, m.message));
+					due.Add(new KeyValuePair<float, AnimationMark>(m.time, m));
 			int s = stateDefs.FindIndex(d => d.parameter == name);
 			if (s >= 0)
 			{
@@ -235,12 +236,15 @@ namespace UnityEngine
 					current = -1;
 			}
 			for (int i = 0; i < due.Count; i++)
-				due[i] = new KeyValuePair<float, string>(due[i].Key - dt, due[i].Value);
-			foreach (KeyValuePair<float, string> m in due.ToArray())
+				due[i] = new KeyValuePair<float, AnimationMark>(due[i].Key - dt, due[i].Value);
+			foreach (KeyValuePair<float, AnimationMark> m in due.ToArray())
 				if (m.Key <= 0)
 				{
 					due.Remove(m);
-					SendMessage(m.Value, SendMessageOptions.DontRequireReceiver);
+					object on;
+					if (m.Value.repeat > 0 && parameters.TryGetValue(m.Value.key, out on) && IsOn(on))
+						due.Add(new KeyValuePair<float, AnimationMark>(m.Key + m.Value.repeat, m.Value));
+					SendMessage(m.Value.message, SendMessageOptions.DontRequireReceiver);
 				}
 		}
 	}

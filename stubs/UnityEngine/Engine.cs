@@ -338,7 +338,10 @@ namespace UnityEngine
 			{
 				hold--;
 			}
-			WakePending();
+			if (hold == 0 && InScene(root))
+				foreach (Transform t in root.transform.AllInTree())
+					if (t.gameObject.activeInHierarchy)
+						Wake(t.gameObject);
 			return (Object)map[original];
 		}
 
@@ -388,7 +391,7 @@ namespace UnityEngine
 					list.Add(Remap(item, map));
 				return list;
 			}
-			if (v.GetType().IsDefined(typeof(SerializableAttribute), false) && !v.GetType().Namespace.StartsWith("System"))
+			if (v.GetType().IsDefined(typeof(SerializableAttribute), false) && !(v.GetType().Namespace ?? "").StartsWith("System"))
 				return CopyPlain(v, map);
 			return v;
 		}

@@ -16,11 +16,11 @@ namespace UnityEngine
 		internal bool Live { get { return enabled && gameObject != null && gameObject.activeInHierarchy && !destroyed; } }
 
 		// A ray against this collider's shape: distance along the ray, or -1 for a miss.
-		internal virtual float Cast(Ray ray, float radius)
+		internal virtual float Cast(Ray ray, float radius, out Vector3 normal)
 		{
 			Bounds b = bounds;
 			b.extents += Vector3.one * radius;
-			return Physics.RayBox(ray, b);
+			return Physics.RayBox(ray, b, out normal);
 		}
 		internal virtual bool Touches(Vector3 point, float radius)
 		{
@@ -29,10 +29,11 @@ namespace UnityEngine
 		internal static Bounds BoxAround(Transform t, Vector3 center, Vector3 size)
 		{
 			Vector3 half = Vector3.Scale(size, t.lossyScale) * 0.5f;
-			Bounds b = new Bounds(t.TransformPoint(center), Vector3.zero);
+			Vector3 middle = t.TransformPoint(center);
+			Bounds b = new Bounds(middle, Vector3.zero);
 			Quaternion r = t.rotation;
 			for (int i = 0; i < 8; i++)
-				b.Encapsulate(b.center + r * new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z));
+				b.Encapsulate(middle + r * new Vector3((i & 1) == 0 ? -half.x : half.x, (i & 2) == 0 ? -half.y : half.y, (i & 4) == 0 ? -half.z : half.z));
 			return b;
 		}
 		internal static float Largest(Vector3 v) { return Math.Max(Math.Abs(v.x), Math.Max(Math.Abs(v.y), Math.Abs(v.z))); }
@@ -55,7 +56,13 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		internal float WorldRadius { get { return radius * Largest(transform.lossyScale); } }
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.one * WorldRadius * 2); } }
-		internal override float Cast(Ray ray, float r) { return Physics.RaySphere(ray, transform.TransformPoint(center), WorldRadius + r); }
+		internal override float Cast(Ray ray, float r, out Vector3 normal)
+		{
+			Vector3 c = transform.TransformPoint(center);
+			float d = Physics.RaySphere(ray, c, WorldRadius + r);
+			normal = (ray.GetPoint(d) - c).normalized;
+			return d;
+		}
 		internal override bool Touches(Vector3 point, float r)
 		{
 			float d = WorldRadius + r;
@@ -120,9 +127,11 @@ namespace UnityEngine
 			Move(new Vector3(speed.x, 0, speed.z) * Time.deltaTime);
 			return isGrounded;
 		}
+		// The skin keeps a controller that stands on the ground from being blocked by it.
 		bool Blocked()
 		{
 			Bounds mine = bounds;
+			mine.extents -= Vector3.one * skinWidth;
 			foreach (Collider c in Physics.All())
 				if (c != this && !c.isTrigger && !(c is CharacterController) && c.gameObject != gameObject && !c.transform.IsChildOf(transform)
 					&& !Physics.IgnoresLayers(gameObject.layer, c.gameObject.layer) && c.bounds.Intersects(mine))
@@ -208,8 +217,14 @@ namespace UnityEngine
 		}
 		internal static bool IgnoresLayers(int a, int b) { return ignored.Contains(Math.Min(a, b) * 64L + Math.Max(a, b)); }
 
-		internal static float RayBox(Ray ray, Bounds b)
+		// Distance to where the ray enters the box, or -1; a ray that starts inside does not hit it,
+		// as in Unity. The normal is that of the face entered.
+		internal static float RayBox(Ray ray, Bounds b) { Vector3 n; return RayBox(ray, b, out n); }
+		internal static float RayBox(Ray ray, Bounds b, out Vector3 normal)
 		{
+			normal = Vector3.up;
+			if (b.Contains(ray.origin))
+				return -1;
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			Vector3 lo = b.min, hi = b.max;
 			for (int i = 0; i < 3; i++)
@@ -222,12 +237,17 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (lo[i] - o) / d, t2 = (hi[i] - o) / d;
-				near = Math.Max(near, Math.Min(t1, t2));
+				if (Math.Min(t1, t2) > near)
+				{
+					near = Math.Min(t1, t2);
+					normal = Vector3.zero;
+					normal[i] = d > 0 ? -1 : 1;
+				}
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (near > far || far < 0)
+			if (near > far || near < 0)
 				return -1;
-			return Math.Max(near, 0);
+			return near;
 		}
 
 		internal static float RaySphere(Ray ray, Vector3 center, float radius)
@@ -235,7 +255,7 @@ namespace UnityEngine
 			Vector3 oc = ray.origin - center;
 			float b = Vector3.Dot(oc, ray.direction), c = oc.sqrMagnitude - radius * radius;
 			if (c <= 0)
-				return 0;
+				return -1;
 			float disc = b * b - c;
 			if (disc < 0 || b > 0)
 				return -1;
@@ -249,12 +269,10 @@ namespace UnityEngine
 			{
 				if ((mask & (1 << c.gameObject.layer)) == 0)
 					continue;
-				float d = c.Cast(ray, radius);
+				Vector3 normal;
+				float d = c.Cast(ray, radius, out normal);
 				if (d >= 0 && d <= distance && d < hit.distance)
-				{
-					Vector3 p = ray.GetPoint(d);
-					hit = new RaycastHit { distance = d, point = p, collider = c, normal = (p - c.bounds.center).normalized };
-				}
+					hit = new RaycastHit { distance = d, point = ray.GetPoint(d), collider = c, normal = normal };
 			}
 			return hit.collider != null;
 		}
@@ -337,12 +355,13 @@ namespace UnityEngine
 			return new[] { new ContactPoint { point = p, normal = (self.bounds.center - p).normalized, thisCollider = self, otherCollider = other } };
 		}
 
+		// As in Unity, disabled scripts get these messages too.
 		static void Deliver(GameObject go, string message, object arg)
 		{
 			if (go == null || !go.activeInHierarchy)
 				return;
 			foreach (Component c in go.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled)
+				if (c is MonoBehaviour && !c.destroyed)
 					Engine.Call((MonoBehaviour)c, message, arg);
 		}
 	}
