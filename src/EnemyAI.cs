@@ -107,10 +107,11 @@ public class EnemyAI : MonoBehaviour {
 		pathNodesList = manager.FindPath(transform.position, target.transform.position);
 	}
 
-	// True when no wall stands on the straight line between the two points.
+	// True when no wall stands in the way of the enemy's body walking straight between the two points.
 	public bool ClearPathBetween(Vector3 from, Vector3 to) {
 		Vector3 line = to - from;
-		return !Physics.Raycast(from, line, line.magnitude, wallMask);
+		float radius = controller != null ? controller.radius : 0.5f;
+		return !Physics.SphereCast(new Ray(from, line), radius, line.magnitude, wallMask);
 	}
 
 	public void SetTarget(GameObject newTarget) {
