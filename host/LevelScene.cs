@@ -7,11 +7,21 @@ using UnityEngine;
 // pathfinding nodes around a wall, and the pause, continue, game-over and victory screens.
 public static class LevelScene
 {
-	public static void Build()
+	public static void Build(string scene)
 	{
 		Transform world = Make.Object("World").transform;
 		Box("Ground", world, Prefabs.GroundLayer, new Vector3(0, -0.5f, 0), new Vector3(80, 1, 80));
 		Box("Wall", world, Prefabs.WallLayer, new Vector3(0, 1.5f, 8), new Vector3(12, 3, 1));
+		foreach (Vector3 spot in new[] { new Vector3(-14, 0, -14), new Vector3(14, 0, -14), new Vector3(-14, 0, 22), new Vector3(14, 0, 22) })
+		{
+			GameObject teleport = Make.Object("TeleportSpot", world);
+			teleport.tag = "Spots";
+			teleport.transform.position = spot;
+		}
+		Fire brazier = Make.Add<Fire>("Fire", world);
+		brazier.endless = true;
+		brazier.gameObject.AddComponent<ParticleSystem>().Play();
+		brazier.transform.position = new Vector3(12, 0, -8);
 
 		HacksManager hacks = Make.Add<HacksManager>("HacksManager");
 		DickBox box = Make.Add<DickBox>("DickBox");
@@ -59,7 +69,7 @@ public static class LevelScene
 		box.overclockMeter2 = Meter("OverclockMeter2");
 
 		box.pathfindingManager = Pathfinding();
-		box.waveController = Waves(gui, box).gameObject;
+		box.waveController = Waves(gui, box, scene).gameObject;
 		box.radSpawner = Rads().gameObject;
 		box.min_bounds = new Vector2(-30, -30);
 		box.max_bounds = new Vector2(30, 30);
@@ -200,7 +210,7 @@ public static class LevelScene
 		return Make.Prefab(title);
 	}
 
-	static WaveController Waves(Camera gui, DickBox box)
+	static WaveController Waves(Camera gui, DickBox box, string scene)
 	{
 		WaveController waves = Make.Add<WaveController>("WaveController");
 		float[][] points = { new[] { -30f, -30 }, new[] { 30f, -30 }, new[] { -30f, 30 }, new[] { 30f, 30 }, new[] { 0f, 35 }, new[] { 0f, -35 } };
@@ -211,30 +221,30 @@ public static class LevelScene
 		waves.waveNumberTitlePrefab = Title("WaveTitle", "Wave #");
 		waves.forQuanolioPrefab = Title("ForQuanolio", "For Quanolio!");
 		waves.villageCompletePrefab = Make.Prefab(EndScreen("VillageComplete", null, box, false));
-		waves.knightPrefab = Enemies.AxeGnome();
+		waves.knightPrefab = Enemies.Knight(scene);
 		waves.enemyTexture = new Texture[10];
 		for (int i = 0; i < 10; i++)
 			waves.enemyTexture[i] = new Texture2D(64, 64) { name = "CatEnemy" + i };
-		waves.waves = WaveList();
-		waves.playThru2Waves = new List<PlayThrough2Wave> { new PlayThrough2Wave { playThru2WaveName = "Again", waves = WaveList() } };
+		GameObject[] kinds = { Enemies.AxeGnome(), Enemies.KamikazeeGnome(), Enemies.Banshee(), Enemies.Goblin(), Enemies.Gargoyle(),
+			Enemies.Wraith(), Enemies.HellHound(), Enemies.Slime(), Enemies.Troll() };
+		waves.waves = WaveList(kinds);
+		waves.playThru2Waves = new List<PlayThrough2Wave> { new PlayThrough2Wave { playThru2WaveName = "Again", waves = WaveList(kinds) } };
 		waves.maxEverTotalWaveThreat = 40;
 		waves.maxEverOnScreenThreat = 12;
 		return waves;
 	}
 
-	// Ten waves a village; the knight comes with the last.
-	static List<Wave> WaveList()
+	// Ten waves a village, each bringing in one more kind of enemy; the knight comes with the last.
+	static List<Wave> WaveList(GameObject[] kinds)
 	{
 		List<Wave> list = new List<Wave>();
 		for (int i = 0; i < 10; i++)
-			list.Add(new Wave
-			{
-				totalWaveThreat = 2 + i,
-				maxOnScreenThreat = 3 + i / 3,
-				enemyPrefabs = new[] { Enemies.AxeGnome() },
-				enemyPrefabsWeights = new[] { 1 },
-				spawnDelay = 1.5f
-			});
+		{
+			int[] weights = new int[kinds.Length];
+			for (int k = 0; k < kinds.Length; k++)
+				weights[k] = k <= i ? kinds.Length - k : 0;
+			list.Add(new Wave { totalWaveThreat = 2 + i, maxOnScreenThreat = 3 + i / 3, enemyPrefabs = kinds, enemyPrefabsWeights = weights, spawnDelay = 1.5f });
+		}
 		return list;
 	}
 
@@ -358,7 +368,7 @@ public static class LevelScene
 		hacks.flare = Make.Add<LensFlare>("AbramsLensFlare");
 		hacks.flare.gameObject.SetActive(false);
 		hacks.enemyFlare = hacks.flare;
-		hacks.noHUD = new[] { hud };
+		hacks.noHUD = new[] { hud, hud };
 		hacks.mobChoices = new List<GameObject>();
 		hacks.beergogs = Make.Object("BeerGoggles");
 		hacks.beergogs.AddComponent<DrunkEffect>();

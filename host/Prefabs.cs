@@ -113,7 +113,10 @@ public static class Prefabs
 				line.AddComponent<LineRenderer>();
 				line.AddComponent<ChainLightningPositionTracker>();
 				mage.lightning_line = Make.Prefab(line).GetComponent<ChainLightningPositionTracker>();
-				mage.ultraCircuitFx = Effect("UltraCircuitFx", 2);
+				mage.ultraCircuitFx = Make.Object("UltraCircuitFx", go.transform);
+				Make.Object("Sparks", mage.ultraCircuitFx.transform).AddComponent<ParticleSystem>();
+				go.AddComponent<AudioSource>().clip = new AudioClip { name = "ChainLightning" };
+				go.GetComponent<Animator>().AddEvent("overClockEnabled", 0.1f, "RealActivate");
 				return mage;
 			case Characters.Dozer:
 				OverclockTank tank = go.AddComponent<OverclockTank>();
@@ -149,6 +152,9 @@ public static class Prefabs
 		beam.isTrigger = true;
 		beam.radius = 2;
 		ray.AddComponent<Rigidbody>().isKinematic = true;
+		ray.AddComponent<CharacterController>();
+		ray.AddComponent<ParticleSystem>();
+		ray.AddComponent<MeshRenderer>();
 		Damage(ray, 1, "Enemy");
 		ray.AddComponent<GodRay>();
 		return ray;

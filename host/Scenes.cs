@@ -23,7 +23,10 @@ public static class Scenes
 		Engine.AddScene("MainMenuRedux02", MainMenuScene.Build);
 		Engine.AddScene("LoadingScreen", LoadingScene.Build);
 		foreach (LevelStats level in GameData.Levels())
-			Engine.AddScene(level.sceneName, LevelScene.Build);
+		{
+			string scene = level.sceneName;
+			Engine.AddScene(scene, () => LevelScene.Build(scene));
+		}
 	}
 
 	// A new start of the game: the engine and the scripts' static state as the program begins.

@@ -150,7 +150,7 @@ public class ElectricalField : MonoBehaviour
 					collision.gameObject.SendMessage("Bounce", bouncePower, SendMessageOptions.DontRequireReceiver);
 					
 				// Call the TakeDamage method and pass in the damagePower.
-				collision.gameObject.SendMessage("TakeDamage", damagePower, SendMessageOptions.DontRequireReceiver);
+				collision.gameObject.SendMessage("TakeDamage", (float)damagePower, SendMessageOptions.DontRequireReceiver);
 				
 				// Notify whatever this object is attached to that it's attack was successful.
 				gameObject.SendMessageUpwards("AttackSuccessful", SendMessageOptions.DontRequireReceiver);

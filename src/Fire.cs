@@ -53,7 +53,7 @@ public class Fire : MonoBehaviour {
         yield return new WaitForSeconds(delay);
         // SendMessageUpwards also reaches every ancestor, so each one with a TakeDamage receiver
         // gets the point.
-        SendMessageUpwards("TakeDamage", 1, SendMessageOptions.DontRequireReceiver);
+        SendMessageUpwards("TakeDamage", 1f, SendMessageOptions.DontRequireReceiver);
         StartCoroutine(Burn(2f));
     }
 

@@ -64,7 +64,7 @@ public class PlayerPickUp : MonoBehaviour {
 			case PlayerPickUps.HealthPack:
 				// send message to player and let it regulate max health
 				Debug.Log("Picked up HEALTH PACK");
-				Globals.dickBox.player.SendMessage("PickUpHealth", healthBoost, SendMessageOptions.DontRequireReceiver);
+				Globals.dickBox.player.SendMessage("PickUpHealth", (float)healthBoost, SendMessageOptions.DontRequireReceiver);
 				GameObject m_HealthPack = Instantiate(healthPackPrefab, Globals.dickBox.player.transform.position, Quaternion.identity) as GameObject;
 				m_HealthPack.transform.parent = Globals.dickBox.player.transform;
 				Globals.dickBox.radSpawner.GetComponent<RADSpawner>().ClearRADSpawnLoc(radSpawnPos);

@@ -44,7 +44,7 @@ public class TeleportAI : EnemyAI
 	private void Teleport()
 	{
 		spotsLen = spots.Length - 1;
-		spotNum = Random.Range(0, spotsLen);
+		spotNum = Random.Range(0, spotsLen + 1);
 		
 		this.transform.position = myPos[spotNum];
 		

@@ -3,17 +3,10 @@ using Xunit;
 
 public class EnemyTests
 {
-	static TestGame Arena()
-	{
-		TestGame game = new TestGame().AtTitle();
-		SaveDataManager.saveData.settings.firstTimeControls = false;
-		return game.InLevel();
-	}
-
 	[Fact]
 	public void AMeleeEnemyPathsAroundTheWallToThePlayerAndHurtsIt()
 	{
-		using (TestGame game = Arena())
+		using (TestGame game = TestGame.Arena())
 		{
 			GameObject enemy = TestGame.Enemy(new Vector3(0, 0, 14));
 			Health player = TestGame.Player.GetComponent<Health>();
@@ -34,7 +27,7 @@ public class EnemyTests
 	[Fact]
 	public void ADeathIsCountedFreesItsWaveThreatPaysGoldAndChargesOverclock()
 	{
-		using (TestGame game = Arena())
+		using (TestGame game = TestGame.Arena())
 		{
 			WaveController waves = TestGame.Waves;
 			GameObject enemy = TestGame.Enemy(new Vector3(0, 0, -20));

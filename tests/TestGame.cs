@@ -52,6 +52,19 @@ public class TestGame : IDisposable
 		return enemy;
 	}
 
+	// In a level with the tutorial seen and, if asked, no waves spawning, for tests that place enemies.
+	public static TestGame Arena(bool quiet = true, System.Action<SaveData> setup = null)
+	{
+		TestGame game = new TestGame().AtTitle();
+		SaveDataManager.saveData.settings.firstTimeControls = false;
+		if (setup != null)
+			setup(SaveDataManager.saveData);
+		game.InLevel();
+		if (quiet)
+			Waves.StopAllCoroutines();
+		return game;
+	}
+
 	public UISprite LevelButton(int n) { return UnityEngine.Object.FindObjectsOfType<LevelButton>()[n - 1].GetComponent<UISprite>(); }
 	public MenuState Screen { get { return UnityEngine.Object.FindObjectOfType<MenuManager>().currentMenu.menuType; } }
 

@@ -154,6 +154,7 @@ namespace UnityEngine
 	}
 
 	// States that a builder names: a parameter that turns on enters the state for its length.
+	// Events keyed "!name" follow the parameter turning off, as the clip that ends then would send them.
 	public struct AnimatorStateDef { public string name, parameter; public float length; public bool loop; }
 
 	public class Animator : Behaviour, ITicking
@@ -186,6 +187,8 @@ namespace UnityEngine
 			parameters[name] = value;
 			if (IsOn(value) && !wasOn)
 				TurnedOn(name);
+			else if (wasOn && !IsOn(value))
+				TurnedOn("!" + name);
 		}
 		static bool IsOn(object v) { return v is bool ? (bool)v : v is int ? (int)v != 0 : v is float ? (float)v != 0 : false; }
 		void TurnedOn(string name)

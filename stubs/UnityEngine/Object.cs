@@ -65,7 +65,10 @@ namespace UnityEngine
 					if (type.IsInstanceOfType(c))
 						found.Add(c);
 			}
-			return found.ToArray();
+			// The array is of the type asked for, so "as T[]" works on it as in Unity.
+			Object[] typed = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(typed);
+			return typed;
 		}
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 	}
