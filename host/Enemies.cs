@@ -225,6 +225,9 @@ public static class Enemies
 		for (int i = 1; i <= 3; i++)
 			Make.Object("Knight_Stage" + i, ai.helmets.transform).AddComponent<MeshRenderer>();
 		ai.weaponObject = go.GetComponent<Enemy>().weaponObject.gameObject;
+		BoxCollider sword = ai.weaponObject.GetComponent<BoxCollider>();
+		sword.center = new Vector3(0, 0, 3);
+		sword.size = new Vector3(3, 3, 6);
 		ai.hitParticleSpawnPoint = go.GetComponent<Enemy>().particleSpawnPositionObject;
 		ai.hitParticlesPrefab = Prefabs.Effect("KnightHit", 3);
 		ai.buttStompPrefab = Make.Prefab(Area("ButtStomp", 4, 1));

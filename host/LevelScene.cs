@@ -20,6 +20,7 @@ public static class LevelScene
 		}
 		Fire brazier = Make.Add<Fire>("Fire", world);
 		brazier.endless = true;
+		brazier.fireLength = 10;
 		brazier.gameObject.AddComponent<ParticleSystem>().Play();
 		brazier.transform.position = new Vector3(12, 0, -8);
 

@@ -89,3 +89,190 @@ public class CombatTests
 		}
 	}
 }
+
+public class EnemyKindTests
+{
+	static WaveController Waves { get { return TestGame.Waves; } }
+
+	static GameObject Spawn(string kind, Vector3 at)
+	{
+		GameObject prefab = System.Array.Find(Waves.waves[0].enemyPrefabs, p => p.name == kind);
+		GameObject enemy = (GameObject)Object.Instantiate(prefab, at, Quaternion.identity);
+		Waves.enemyList.Add(enemy);
+		return enemy;
+	}
+
+	[Theory]
+	[InlineData("AxeGnome")]
+	[InlineData("KamikazeeGnome")]
+	[InlineData("Banshee")]
+	[InlineData("Wraith")]
+	[InlineData("Hell Hound")]
+	[InlineData("Troll")]
+	[InlineData("Gargoyle")]
+	public void J19_EachFighterChasesAndHurtsThePlayerThenDies(string kind)
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			Health player = TestGame.Player.GetComponent<Health>();
+			player.maxHealth = player.currentHealth = 1000;
+			GameObject enemy = Spawn(kind, new Vector3(0, 0, -16));
+			float start = 16;
+			for (int i = 0; i < 300 && player.currentHealth == 1000; i++)
+				game.Wait(0.05f);
+			Assert.True(player.currentHealth < 1000, kind + " never hurt the player");
+			if (enemy != null)
+			{
+				Assert.True(Vector3.Distance(enemy.transform.position, TestGame.Player.transform.position) < start);
+				int kills = Waves.totalKills;
+				enemy.GetComponent<Health>().TakeDamage(1000);
+				Assert.Equal(kills + 1, Waves.totalKills);
+			}
+			game.Wait(3.1f);
+			Assert.True(enemy == null);
+		}
+	}
+
+	[Fact]
+	public void J19_TheGoblinTeleportsBetweenTheSpotsAndTheSlimeSplitsWhenItDies()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			GameObject goblin = Spawn("Goblin", new Vector3(5, 0, -5));
+			game.Wait(5.1f);
+			Assert.Contains(GameObject.FindGameObjectsWithTag("Spots"), s => Vector3.Distance(s.transform.position, goblin.transform.position) < 0.01f);
+			GameObject slime = Spawn("Slime", new Vector3(-5, 0, -5));
+			game.Wait(0.1f);
+			slime.GetComponent<Health>().TakeDamage(100);
+			game.Wait(0.1f);
+			Assert.True(slime == null);
+			Assert.Equal(2, System.Array.FindAll(Object.FindObjectsOfType<Enemy>(), e => e.name == "SlimeBit(Clone)").Length);
+		}
+	}
+
+	[Fact]
+	public void J19_FireSpreadsToWhoStandsNearItAndBurnsThem()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			GameObject troll = Spawn("Troll", new Vector3(12, 0, -8.5f));
+			troll.GetComponent<EnemyAI>().enabled = false;
+			Health health = troll.GetComponent<Health>();
+			game.Wait(4.1f);
+			Assert.True(health.currentHealth < health.maxHealth);
+			Assert.NotNull(troll.transform.Find("Fire"));
+		}
+	}
+}
+
+public class BossAndPickupTests
+{
+	static WaveController Waves { get { return TestGame.Waves; } }
+
+	[Fact]
+	public void J20_TheKnightFightsBlocksShotsAndItsDeathIsRecorded()
+	{
+		using (TestGame game = TestGame.Arena(true, save => save.session.primaryWeapon = Weapons.JavelinBow))
+		{
+			Health player = TestGame.Player.GetComponent<Health>();
+			player.maxHealth = player.currentHealth = 1000;
+			GameObject knight = (GameObject)Object.Instantiate(Waves.knightPrefab, new Vector3(0, 0, -12), Quaternion.identity);
+			game.Wait(0.1f);
+			Assert.Same(knight, Globals.dickBox.quanolioKnight);
+			Health health = knight.GetComponent<Health>();
+			game.Stick("right", 0, -1, 0.3f);
+			Assert.True(health.invincible);
+			Assert.True(knight.GetComponent<Animator>().GetBool("autoBlock"));
+			game.Wait(1);
+			Assert.Equal(health.maxHealth, health.currentHealth);
+			game.Wait(1);
+			Assert.False(health.invincible);
+			for (int i = 0; i < 100 && player.currentHealth == 1000; i++)
+				game.Wait(0.1f);
+			Assert.True(player.currentHealth < 1000);
+			health.TakeDamage(1000);
+			Assert.True(Waves.isKnightDead);
+			Assert.True(Globals.dickBox.quanolioKnight == null);
+			game.Wait(3.1f);
+			Assert.True(knight == null);
+			Assert.Equal(1, TestGame.Player.coolant);
+		}
+	}
+
+	static PlayerPickUp DropRad(PlayerPickUps kind, Vector3 at)
+	{
+		RADSpawner spawner = Globals.dickBox.radSpawner.GetComponent<RADSpawner>();
+		PlayerPickUp rad = ((GameObject)Object.Instantiate(spawner.radPrefab, at, Quaternion.identity)).GetComponent<PlayerPickUp>();
+		rad.thisPlayerPickup = kind;
+		rad.radSpawnPos = 0;
+		return rad;
+	}
+
+	[Fact]
+	public void J21_TheRadSpawnerDropsAChestEveryTwoMinutesThatTheHudPointsAt()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			game.Wait(119);
+			Assert.Null(Object.FindObjectOfType<PlayerPickUp>());
+			game.Wait(1.1f);
+			PlayerPickUp rad = Object.FindObjectOfType<PlayerPickUp>();
+			Assert.NotNull(rad);
+			Assert.Same(rad.gameObject, Object.FindObjectOfType<RADIndicator>().goTarget);
+			Assert.Contains(Globals.dickBox.radSpawner.GetComponent<RADSpawner>().radSpawnLocs, l => Vector3.Distance(l.transform.position, rad.transform.position) < 3.5f);
+		}
+	}
+
+	[Fact]
+	public void J21_ChestsHealSpeedUpShieldAndNuke()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			Player player = TestGame.Player;
+			Health health = player.GetComponent<Health>();
+			health.currentHealth = 1;
+			DropRad(PlayerPickUps.HealthPack, player.transform.position);
+			game.Wait(0.7f);
+			Assert.Equal(health.maxHealth, health.currentHealth);
+			Assert.Null(Object.FindObjectOfType<PlayerPickUp>());
+
+			float speed = player.speed;
+			DropRad(PlayerPickUps.SpeedBoost, player.transform.position);
+			game.Wait(0.7f);
+			Assert.True(player.speed > speed);
+			game.Wait(10);
+			Assert.Equal(speed, player.speed);
+
+			GameObject near = TestGame.Enemy(new Vector3(2, 0, 0));
+			near.GetComponent<EnemyAI>().enabled = false;
+			DropRad(PlayerPickUps.ElectricalField, player.transform.position);
+			game.Wait(1.5f);
+			Assert.NotNull(player.GetComponentInChildren<ElectricalField>());
+			Assert.True(near == null || near.GetComponent<Health>().currentHealth < 6);
+
+			GameObject far = TestGame.Enemy(new Vector3(15, 0, 15));
+			far.GetComponent<EnemyAI>().enabled = false;
+			DropRad(PlayerPickUps.Nuke, new Vector3(10, 0, 10));
+			game.Wait(8);
+			Assert.True(far == null);
+		}
+	}
+
+	[Fact]
+	public void J21_EnemiesDropGoldAndCoolant()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			GameObject enemy = TestGame.Enemy(new Vector3(0, 0, -10));
+			enemy.GetComponent<Enemy>().coolantDropChance = 1;
+			int gold = TestGame.Player.gold;
+			enemy.GetComponent<Health>().TakeDamage(100);
+			Assert.Equal(gold + enemy.GetComponent<Enemy>().goldValue, TestGame.Player.gold);
+			Assert.NotNull(Object.FindObjectOfType<CoolantDrop>());
+			game.Wait(0.1f);
+			Assert.Equal(1, TestGame.Player.coolant);
+			Assert.Equal(1, SaveDataManager.saveData.session.coolant);
+			Assert.True(Waves.coolantPickedUp);
+		}
+	}
+}
