@@ -111,6 +111,7 @@ public static class Prefabs
 				mage.shock_DoT = Make.Prefab(dot).GetComponent<ChainLightningDoT>();
 				GameObject line = Make.Object("LightningLine");
 				line.AddComponent<LineRenderer>();
+				line.AddComponent<TimedDestructor>().timer = 2;
 				line.AddComponent<ChainLightningPositionTracker>();
 				mage.lightning_line = Make.Prefab(line).GetComponent<ChainLightningPositionTracker>();
 				mage.ultraCircuitFx = Make.Object("UltraCircuitFx", go.transform);

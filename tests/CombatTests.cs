@@ -276,3 +276,142 @@ public class BossAndPickupTests
 		}
 	}
 }
+
+public class OverclockTests
+{
+	static TestGame As(Characters c)
+	{
+		return TestGame.Arena(true, save => save.session.selectedCharacter = c);
+	}
+
+	static GameObject Still(Vector3 at)
+	{
+		GameObject enemy = TestGame.Enemy(at);
+		enemy.GetComponent<EnemyAI>().enabled = false;
+		return enemy;
+	}
+
+	[Fact]
+	public void J22_KillsChargeTheMeterAndAFullMeterActivatesWithTheButton()
+	{
+		using (TestGame game = As(Characters.Dozer))
+		{
+			Player player = TestGame.Player;
+			for (int i = 0; i < player.overclockMaxAmt; i++)
+				Still(new Vector3(20 + i, 0, 20)).GetComponent<Health>().TakeDamage(100);
+			Assert.Equal(player.overclockMaxAmt, player.overclockCharge);
+			game.Wait(0.1f);
+			Assert.True(player.overclockReady.particleSystem.isPlaying);
+			Input.Tap("X");
+			game.Wait(0.1f);
+			Assert.True(player.overclockScript.isEnabled);
+		}
+	}
+
+	[Fact]
+	public void J22_TheTanksArmsHurtWhatTheyTouchWhileItIsInvincible()
+	{
+		using (TestGame game = As(Characters.Dozer))
+		{
+			Player player = TestGame.Player;
+			Health enemy = Still(new Vector3(0, 0, 1.5f)).GetComponent<Health>();
+			player.overclockScript.Activate();
+			game.Wait(0.5f);
+			Assert.True(player.GetComponent<Health>().invincible);
+			Assert.True(enemy.currentHealth < enemy.maxHealth);
+			game.Wait(5);
+			Assert.False(player.overclockScript.isEnabled);
+			Assert.False(player.GetComponent<Health>().invincible);
+		}
+	}
+
+	[Fact]
+	public void J22_ChainLightningShocksTheEnemiesInRange()
+	{
+		using (TestGame game = As(Characters.UltraCircuit))
+		{
+			Health near = Still(new Vector3(3, 0, 0)).GetComponent<Health>();
+			Health far = Still(new Vector3(0, 0, -25)).GetComponent<Health>();
+			TestGame.Player.overclockScript.Activate();
+			game.Wait(1.5f);
+			Assert.NotNull(near.GetComponentInChildren<ChainLightningDoT>());
+			Assert.True(near.currentHealth < near.maxHealth);
+			Assert.Equal(far.maxHealth, far.currentHealth);
+		}
+	}
+
+	[Fact]
+	public void J22_ThePriestsGodRayLiftsEnemiesAndHealsAndShieldsHer()
+	{
+		using (TestGame game = As(Characters.TripleA))
+		{
+			Player player = TestGame.Player;
+			game.Wait(0.2f);
+			player.overclockScript.level = 5;
+			GameObject enemy = Still(new Vector3(3, 0, 0));
+			player.overclockScript.Activate();
+			game.Wait(0.2f);
+			Assert.NotNull(enemy.GetComponent<PriestCollideandDie>());
+			Assert.NotNull(player.GetComponentInChildren<ElectricalField>());
+			Assert.True(player.GetComponent<Health>().invincible);
+			game.Wait(10);
+			Assert.True(enemy == null);
+			Assert.False(player.overclockScript.isEnabled);
+		}
+	}
+
+	[Fact]
+	public void J22_TheRoguesChipTurnsAnEnemyOnTheOthers()
+	{
+		using (TestGame game = As(Characters.Bolts))
+		{
+			GameObject victim = Still(new Vector3(0, 0, 4));
+			GameObject other = Still(new Vector3(2, 0, 8));
+			TestGame.Player.overclockScript.Activate();
+			game.Wait(2.5f);
+			Assert.NotNull(victim.GetComponentInChildren<MindControlChip>());
+			Assert.Same(other, victim.GetComponent<EnemyAI>().target);
+			Assert.Same(victim, other.GetComponent<EnemyAI>().target);
+			Assert.Equal("Enemy", victim.GetComponent<Enemy>().weaponObject.GetComponent<DamageBox>().layers[0]);
+		}
+	}
+}
+
+public class HackTests
+{
+	static TestGame With(params Hacks[] hacks)
+	{
+		return TestGame.Arena(false, save =>
+		{
+			foreach (Hacks h in hacks)
+				save.hacks.Find(x => x.hack == h).active = true;
+		});
+	}
+
+	[Fact]
+	public void J26_EachHackChangesTheRunAndTheRealOnesRaiseTheMultiplier()
+	{
+		using (TestGame game = With(Hacks.BuffedEnemies, Hacks.InstaDeath, Hacks.SuperSpeed, Hacks.BigHeads, Hacks.CatMode))
+		{
+			Assert.Equal(1 + 3, Globals.dickBox.currentMultiplier);
+			Assert.Equal(2, Time.timeScale);
+			Assert.Equal(Vector3.one * 2, GameObject.FindWithTag("BigHeadJoint").transform.localScale);
+			Assert.True(TestGame.Player.catObject.activeSelf);
+			for (int i = 0; i < 100 && TestGame.Waves.enemyList.Count == 0; i++)
+				game.Wait(0.1f);
+			GameObject enemy = TestGame.Waves.enemyList[0];
+			Assert.Equal(12, enemy.GetComponent<Health>().maxHealth);
+			Assert.Equal(2, enemy.GetComponent<Enemy>().weaponObject.GetComponent<DamageBox>().damagePower);
+			Assert.Equal("CatEnemy1", enemy.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture.name);
+		}
+		using (TestGame game = With(Hacks.NoHUD, Hacks.SuperSlow, Hacks.GulliverMode))
+		{
+			Assert.Equal(1 + 3, Globals.dickBox.currentMultiplier);
+			Assert.Equal(0.5f, Time.timeScale);
+			Assert.False(TestGame.Find<UILabel>("Gold").enabled);
+			for (int i = 0; i < 100 && TestGame.Waves.enemyList.Count == 0; i++)
+				game.Wait(0.1f);
+			Assert.Equal(Vector3.one * 0.5f, TestGame.Waves.enemyList[0].transform.localScale);
+		}
+	}
+}
