@@ -52,7 +52,6 @@ public static class Prefabs
 		controller.center = new Vector3(0, 1, 0);
 		Health health = go.AddComponent<Health>();
 		health.baseHealth = 10;
-		health.hurtDelay = 0.5f;
 		Animator anim = go.AddComponent<Animator>();
 		anim.AddEvent("attackButtonDown", 0.1f, "Fire", 0.5f);
 		anim.AddEvent("attackButtonDown", 0.1f, "EnableAttackHitbox", 0.5f);
