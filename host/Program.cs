@@ -115,13 +115,13 @@ public static class Program
 		return UnityEngine.Object.FindObjectsOfType<GameObject>();
 	}
 
-	// Every active object with a label, sprite or button, under its root; or only NAME's subtree.
+	// Every active object with a label, sprite, text, health or button, under its root; or under NAME.
 	static void Show(string root)
 	{
 		Console.WriteLine("scene " + Application.loadedLevelName + ", time " + Time.time.ToString("0.00", CultureInfo.InvariantCulture));
 		foreach (GameObject go in Active())
 		{
-			if (go.transform.parent != null || (root.Length > 0 && go.name != root))
+			if (root.Length > 0 ? go.name != root : go.transform.parent != null)
 				continue;
 			Console.WriteLine(go.name);
 			foreach (Transform t in go.GetComponentsInChildren<Transform>())
