@@ -219,6 +219,7 @@ public static class Enemies
 	{
 		GameObject go = Body("QuanolioKnight", Enemy.EnemySize.HUGE, 0, 4, 60, 2);
 		go.GetComponent<Enemy>().deathDelay = 3;
+		go.GetComponent<Enemy>().coolantDropChance = 0;
 		QuanolioAI ai = go.AddComponent<QuanolioAI>();
 		ai.knightMesh = go.transform.Find("Model").gameObject;
 		ai.helmets = Make.Object("Helmets", go.transform);
