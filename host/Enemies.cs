@@ -49,23 +49,22 @@ public static class Enemies
 		return go;
 	}
 
-	static DamageBox Hurts(GameObject go, float power, bool trigger = true)
+	static DamageBox Hurts(GameObject go, float power)
 	{
 		go.layer = Prefabs.HurtPlayerLayer;
 		DamageBox box = go.AddComponent<DamageBox>();
 		box.damagePower = power;
 		box.layers = new[] { "Player" };
 		box.isEnemy = true;
-		go.AddComponent<Rigidbody>().isKinematic = true;
+		if (go.GetComponent<Rigidbody>() == null)
+			go.AddComponent<Rigidbody>().isKinematic = true;
 		return box;
 	}
 
 	static GameObject Area(string name, float radius, float power)
 	{
 		GameObject go = Make.Object(name);
-		SphereCollider sphere = go.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
-		sphere.radius = radius;
+		Make.Trigger(go, radius, Prefabs.HurtPlayerLayer);
 		Hurts(go, power);
 		return go;
 	}

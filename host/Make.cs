@@ -42,6 +42,17 @@ public static class Make
 		return go;
 	}
 
+	// A trigger sphere on the given layer; its kinematic body makes overlaps with static colliders count.
+	public static SphereCollider Trigger(GameObject go, float radius, int layer)
+	{
+		go.layer = layer;
+		SphereCollider sphere = go.AddComponent<SphereCollider>();
+		sphere.isTrigger = true;
+		sphere.radius = radius;
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		return sphere;
+	}
+
 	public static EventDelegate Call(MonoBehaviour target, string method, params object[] args)
 	{
 		return new EventDelegate(target, method, args);

@@ -80,11 +80,7 @@ public static class Prefabs
 		player.hurtEffectPrefab = Effect("HurtEffect", 2);
 		player.RespawnFXPrefab = Effect("RespawnFX", 2);
 		GameObject aoe = Make.Object("AOEAttack");
-		aoe.layer = HurtEnemyLayer;
-		SphereCollider sphere = aoe.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
-		sphere.radius = 4;
-		aoe.AddComponent<Rigidbody>().isKinematic = true;
+		Make.Trigger(aoe, 4, HurtEnemyLayer);
 		Damage(aoe, 5, "Enemy");
 		aoe.AddComponent<TimedDestructor>().timer = 0.5f;
 		player.AOEPrefab = Make.Prefab(aoe);
@@ -173,11 +169,7 @@ public static class Prefabs
 	public static GameObject ElectricalField()
 	{
 		GameObject field = Make.Object("ElectricalField");
-		field.layer = HurtEnemyLayer;
-		SphereCollider sphere = field.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
-		sphere.radius = 2.5f;
-		field.AddComponent<Rigidbody>().isKinematic = true;
+		Make.Trigger(field, 2.5f, HurtEnemyLayer);
 		field.AddComponent<AudioSource>();
 		ElectricalField e = field.AddComponent<ElectricalField>();
 		e.targetScale = Vector3.one;
@@ -191,16 +183,9 @@ public static class Prefabs
 	public static GameObject Nuke()
 	{
 		GameObject nuke = Make.Object("Nuke");
-		SphereCollider sphere = nuke.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
-		nuke.AddComponent<Rigidbody>().isKinematic = true;
+		Make.Trigger(nuke, 0.5f, 0);
 		GameObject blast = Make.Object("NuclearExplosion");
-		blast.layer = HurtEnemyLayer;
-		SphereCollider area = blast.AddComponent<SphereCollider>();
-		area.isTrigger = true;
-		area.radius = 30;
-		area.enabled = false;
-		blast.AddComponent<Rigidbody>().isKinematic = true;
+		Make.Trigger(blast, 30, HurtEnemyLayer).enabled = false;
 		Damage(blast, 100, "Enemy");
 		blast.AddComponent<Explosion>();
 		nuke.AddComponent<Nuke>().nuclearExplosionPrefab = Make.Prefab(blast);
@@ -210,12 +195,7 @@ public static class Prefabs
 	static GameObject Projectile(string name, float power, params System.Type[] extra)
 	{
 		GameObject p = Make.Object(name);
-		SphereCollider sphere = p.AddComponent<SphereCollider>();
-		sphere.isTrigger = true;
-		sphere.radius = 0.3f;
-		Rigidbody body = p.AddComponent<Rigidbody>();
-		body.isKinematic = true;
-		body.useGravity = false;
+		Make.Trigger(p, 0.3f, 0);
 		p.AddComponent<MeshRenderer>();
 		Damage(p, power, "Enemy");
 		Projectile projectile = p.AddComponent<Projectile>();
