@@ -32,6 +32,7 @@ public class EndOfRunTests
 			Assert.Null(GameObject.Find("ContinueMenu"));
 			Assert.Equal(0, Time.timeScale);
 			Assert.Equal(1, Object.FindObjectOfType<KS_ChartBoost>().interstitialsShown);
+			Assert.True(GooglePlayGames.PlayGamesPlatform.Instance.Scores.ContainsKey("YOUR_LEADERBOARD_ID_FARTHEST_WAVE"));
 			Assert.Contains("\"lives\":0", PlayerPrefs.GetString("SavedProgress"));
 		}
 	}
@@ -119,6 +120,26 @@ public class EndOfRunTests
 			Assert.Equal(gold + 400, TestGame.Gold);
 			game.Click("CP99Close");
 			Assert.Null(GameObject.Find("CP99Panel"));
+		}
+	}
+
+	[Fact]
+	public void J12_TheGameOverScreenSharesTheRunOnceForItsReward()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			TestGame.Waves.totalKills = 7;
+			TestGame.Player.Gameover();
+			int gold = TestGame.Gold;
+			game.Click("VictoryFacebook");
+			Assert.Equal(gold + 1000, TestGame.Gold);
+			Assert.Equal("Posted! Here's 1000G!", TestGame.Text("VictoryShareText"));
+			game.Click("VictoryTwitter");
+			Assert.StartsWith("I Just Vanquished 7 Enemies", TestGame.Text("VictoryTwitterText"));
+			game.Click("VictoryTwitterConfirm");
+			game.Click("VictoryFacebook");
+			Assert.Equal(gold + 2000, TestGame.Gold);
+			Assert.Equal("Already Posted", TestGame.Text("VictoryShareText"));
 		}
 	}
 }
