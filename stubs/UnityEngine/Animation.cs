@@ -109,11 +109,8 @@ namespace UnityEngine
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name); }
-		public AnimationState PlayQueued(string name) { Play(name); return this[name]; }
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0; } }
-		public void Rewind(string name) { AnimationState s = this[name]; if (s != null) s.time = 0; }
-		public void Sample() { }
 		public System.Collections.IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 
 		void ITicking.Tick(float dt)
@@ -206,14 +203,11 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { Set(name, value); }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
 		public void SetInteger(string name, int value) { Set(name, value); }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
 		public void SetFloat(string name, float value, float dampTime, float deltaTime) { parameters[name] = value; }
 		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0; }
 		public void SetTrigger(string name) { parameters.Remove(name); Set(name, true); parameters[name] = false; }
-		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetLayerWeight(int layer, float weight) { layerWeights[layer] = weight; }
-		public float GetLayerWeight(int layer) { return layerWeights[layer]; }
 		public void Play(string state) { int s = stateDefs.FindIndex(d => d.name == state); if (s >= 0) { current = s; stateTime = 0; } }
 		public void CrossFade(string state, float time) { Play(state); }
 
@@ -224,7 +218,6 @@ namespace UnityEngine
 			AnimatorStateDef d = stateDefs[current];
 			return new AnimatorStateInfo { nameHash = StringToHash("Base Layer." + d.name), normalizedTime = d.length > 0 ? stateTime / d.length : 1, length = d.length, loop = d.loop };
 		}
-		public bool IsInTransition(int layer) { return false; }
 
 		void ITicking.Tick(float dt)
 		{
@@ -275,12 +268,7 @@ namespace UnityEngine
 		public void Play() { time = 0; isPlaying = clip != null; lastPlayed = clip == null ? null : clip.name; }
 		public void Play(ulong delay) { Play(); }
 		public void PlayDelayed(float delay) { Play(); }
-		public void PlayOneShot(AudioClip c) { lastPlayed = c == null ? null : c.name; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 position, float volume) { }
 
 		void ITicking.Tick(float dt)
 		{
@@ -302,7 +290,4 @@ namespace UnityEngine
 		public static float volume = 1;
 		public static bool pause;
 	}
-
-	public class AudioReverbZone : Behaviour { }
-	public class AudioLowPassFilter : Behaviour { public float cutoffFrequency = 5000; }
 }

@@ -11,39 +11,31 @@ namespace UnityEngine
 	public static class Time
 	{
 		static float accumulator;
-		static float levelStart;
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = Engine.FrameTime;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float fixedTime { get; private set; }
-		public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 		public static int frameCount { get; private set; }
 
 		internal static void ResetClock()
 		{
-			accumulator = levelStart = time = fixedTime = realtimeSinceStartup = deltaTime = 0;
+			accumulator = time = deltaTime = 0;
 			frameCount = 0;
 			timeScale = 1;
 		}
-		internal static void LevelLoaded() { levelStart = time; }
 		internal static void BeginFrame()
 		{
 			frameCount++;
 			deltaTime = Engine.FrameTime * timeScale;
 			time += deltaTime;
-			realtimeSinceStartup += Engine.FrameTime;
 			accumulator += deltaTime;
 		}
-		internal static void fixedStepsDue(Action step)
+		internal static void FixedSteps(Action step)
 		{
 			float frameDelta = deltaTime;
 			while (fixedDeltaTime > 0 && accumulator >= fixedDeltaTime - 1e-6f)
 			{
 				accumulator -= fixedDeltaTime;
-				fixedTime += fixedDeltaTime;
 				deltaTime = fixedDeltaTime;
 				step();
 			}
@@ -74,24 +66,21 @@ namespace UnityEngine
 	// The host sets what is held or pressed; a press counts as "down" for the next frame only.
 	public static class Input
 	{
-		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+		static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
 		static readonly HashSet<string> queuedDown = new HashSet<string>(), queuedUp = new HashSet<string>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		static readonly List<Touch> touchList = new List<Touch>();
 		public static Vector3 mousePosition;
-		public static Vector3 acceleration;
-		public static bool multiTouchEnabled = true;
 
 		internal static void Clear()
 		{
-			held.Clear(); down.Clear(); up.Clear(); queuedDown.Clear(); queuedUp.Clear(); axes.Clear(); touchList.Clear();
+			held.Clear(); down.Clear(); queuedDown.Clear(); queuedUp.Clear(); axes.Clear(); touchList.Clear();
 		}
 		internal static void BeginFrame()
 		{
 			down.Clear();
-			up.Clear();
 			foreach (string k in queuedDown) { down.Add(k); held.Add(k); }
-			foreach (string k in queuedUp) { up.Add(k); held.Remove(k); }
+			foreach (string k in queuedUp) held.Remove(k);
 			queuedDown.Clear();
 			queuedUp.Clear();
 		}
@@ -105,15 +94,11 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key.ToString()) || down.Contains(key.ToString()); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
-		public static bool GetKeyUp(KeyCode key) { return up.Contains(key.ToString()); }
 		public static bool GetButton(string name) { return held.Contains(name) || down.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetButtonUp(string name) { return up.Contains(name); }
 		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static int touchCount { get { return touchList.Count; } }
 		public static Touch[] touches { get { return touchList.ToArray(); } }
 		public static Touch GetTouch(int index) { return touchList[index]; }
@@ -127,13 +112,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
-		public static bool isEditor { get { return false; } }
-		public static bool isLoadingLevel { get { return false; } }
-		public static int levelCount { get { return int.MaxValue; } }
-		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
-		public static string dataPath { get { return PlayerPrefs.Folder; } }
 		public static bool Quitting { get; private set; }
 
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, null); }
@@ -211,7 +190,6 @@ namespace UnityEngine
 		}
 		static void Set(string key, string value) { Values[key] = value; Save(); }
 		public static void SetInt(string key, int value) { Set(key, "i" + value); }
-		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, "s" + value); }
 		static string Get(string key, char kind)
 		{
@@ -220,22 +198,13 @@ namespace UnityEngine
 		}
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v = Get(key, 'f');
-			return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Log(message); }
@@ -263,10 +232,7 @@ namespace UnityEngine
 		public static int width = 1280;
 		public static int height = 720;
 		public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft, autorotateToLandscapeRight;
-		public static int sleepTimeout;
-		public static ScreenOrientation orientation;
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
 
 	public static class SystemInfo
 	{
@@ -295,7 +261,6 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 
 		public static int NameToLayer(string name) { return Array.IndexOf(layerNames, name); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < layerNames.Length ? layerNames[layer] ?? "" : ""; }
 	}
 
 	public class GUIContent
@@ -330,7 +295,6 @@ namespace UnityEngine
 		static readonly List<string> shown = new List<string>();
 		public static Color color = Color.white;
 		public static Color backgroundColor = Color.white;
-		public static GUISkin skin = new GUISkin();
 		public static int depth;
 		public static bool changed;
 
@@ -350,15 +314,8 @@ namespace UnityEngine
 		public static bool Button(Rect r, GUIContent content) { return Click(content.text); }
 		public static bool Button(Rect r, GUIContent content, GUIStyle style) { return Click(content.text); }
 		public static bool Button(Rect r, Texture image) { return Click(image == null ? null : image.name); }
-		public static void Label(Rect r, string text) { shown.Add(text); }
-		public static void Label(Rect r, string text, GUIStyle style) { shown.Add(text); }
-		public static void Label(Rect r, GUIContent content) { shown.Add(content.text); }
-		public static void Label(Rect r, GUIContent content, GUIStyle style) { shown.Add(content.text); }
-		public static void Box(Rect r, string text) { shown.Add(text); }
 		public static void DrawTexture(Rect r, Texture image) { }
 		public static void DrawTexture(Rect r, Texture image, ScaleMode mode) { }
-		public static Vector2 BeginScrollView(Rect position, Vector2 scroll, Rect view) { return scroll; }
-		public static void EndScrollView() { }
 		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount, GUIStyle style)
 		{
 			for (int i = 0; i < contents.Length; i++)
@@ -367,33 +324,11 @@ namespace UnityEngine
 			return selected;
 		}
 	}
-	public class GUISkin
-	{
-		public GUIStyle button = new GUIStyle(), label = new GUIStyle(), box = new GUIStyle(), window = new GUIStyle();
-	}
-
-	public static class GUIUtility
-	{
-		public static int hotControl;
-		public static int GetControlID(FocusType focus) { return 0; }
-	}
-	public enum FocusType { Native, Keyboard, Passive }
-	public enum EventType { MouseDown, MouseUp, MouseMove, MouseDrag, KeyDown, KeyUp, Repaint, Layout }
-	public class Event
-	{
-		public static Event current = new Event();
-		public EventType type = EventType.Layout;
-		public EventType GetTypeForControl(int id) { return type; }
-		public void Use() { }
-	}
 
 	public static class Gizmos
 	{
 		public static Color color;
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 }

@@ -535,7 +535,7 @@ namespace UnityEngine
 			Time.BeginFrame();
 			Input.BeginFrame();
 			Each(null, true);
-			Time.fixedStepsDue(() =>
+			Time.FixedSteps(() =>
 			{
 				Each("FixedUpdate", true);
 				Physics.Step(SceneObjects());
@@ -626,7 +626,6 @@ namespace UnityEngine
 			}
 			Application.loadedLevel = index;
 			Application.loadedLevelName = name;
-			Time.LevelLoaded();
 			if (pendingOperation != null)
 			{
 				pendingOperation.isDone = true;

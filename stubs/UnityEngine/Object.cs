@@ -14,7 +14,6 @@ namespace UnityEngine
 		[NonSerialized] internal int id = nextId++;
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string objectName;
-		public hideFlags hideFlags;
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 		public int GetInstanceID() { return id; }
@@ -73,10 +72,8 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o); }
 	}
 
-	public enum hideFlags { None }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum Space { World, Self }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	public class GameObject : Object
 	{
@@ -128,11 +125,6 @@ namespace UnityEngine
 			activeFlag = value;
 			if (was != activeInHierarchy)
 				Engine.ActivationChanged(this, !was);
-		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in trans.AllInTree())
-				t.gameObject.SetActive(value);
 		}
 
 		public bool CompareTag(string t) { return tag == t; }
@@ -255,15 +247,6 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return Engine.SceneObjects().FindAll(go => go.tag == tag && go.activeInHierarchy).ToArray();
-		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-			else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
-			else go.AddComponent<BoxCollider>();
-			return go;
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -431,7 +414,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.parent = null; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
 
@@ -488,12 +470,6 @@ namespace UnityEngine
 			else
 				rotation = q * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point) { LookAt(point, Vector3.up); }
 		public void LookAt(Vector3 point, Vector3 up)
@@ -511,15 +487,5 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class Range : Attribute { public Range(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class Tooltip : Attribute { public Tooltip(string text) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class Header : Attribute { public Header(string text) { } }
-	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-	public class Multiline : Attribute { }
 }

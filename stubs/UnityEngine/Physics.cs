@@ -10,7 +10,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public bool isTrigger;
-		public PhysicMaterial material, sharedMaterial;
 		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		internal bool Live { get { return enabled && gameObject != null && gameObject.activeInHierarchy && !destroyed; } }
@@ -39,16 +38,12 @@ namespace UnityEngine
 		internal static float Largest(Vector3 v) { return Math.Max(Math.Abs(v.x), Math.Max(Math.Abs(v.y), Math.Abs(v.z))); }
 	}
 
-	public class PhysicMaterial : Object { }
-
 	public class BoxCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 		public override Bounds bounds { get { return BoxAround(transform, center, size); } }
 	}
-
-	public class MeshCollider : BoxCollider { public bool convex; }
 
 	public class SphereCollider : Collider
 	{
@@ -140,28 +135,14 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-	public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool isKinematic, useGravity = true, detectCollisions = true;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public RigidbodyConstraints constraints;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (isKinematic)
-				return;
-			float dt = mode == ForceMode.Force || mode == ForceMode.Acceleration ? Time.fixedDeltaTime : 1;
-			float m = mode == ForceMode.Force || mode == ForceMode.Impulse ? mass : 1;
-			velocity += force * dt / m;
-		}
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void Sleep() { velocity = Vector3.zero; }
 	}
 
 	public struct ContactPoint

@@ -21,13 +21,9 @@ namespace UnityEngine
 	}
 	public enum FilterMode { Point, Bilinear, Trilinear }
 	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8, RGB24, RGBA32, ARGB32 }
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
-		public void SetPixel(int x, int y, Color c) { }
-		public void Apply() { }
 	}
 	public class RenderTexture : Texture
 	{
@@ -61,16 +57,7 @@ namespace UnityEngine
 		public float GetFloat(string name) { object v; return properties.TryGetValue(name, out v) && v is float ? (float)v : 0; }
 		public void SetTexture(string name, Texture t) { properties[name] = t; }
 		public Texture GetTexture(string name) { object v; return properties.TryGetValue(name, out v) ? v as Texture : null; }
-		public void SetVector(string name, Vector4 v) { properties[name] = v; }
-		public void SetMatrix(string name, Matrix4x4 m) { properties[name] = m; }
 		public bool HasProperty(string name) { return true; }
-	}
-
-	public struct Matrix4x4
-	{
-		public float m00, m11, m22, m33;
-		public static Matrix4x4 identity { get { return new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 }; } }
-		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return identity; }
 	}
 
 	public class Renderer : Component
@@ -110,7 +97,6 @@ namespace UnityEngine
 		public void SetWidth(float start, float end) { }
 		public void SetColors(Color start, Color end) { }
 	}
-	public class ParticleRenderer : Renderer { }
 
 	public class Mesh : Object
 	{
@@ -127,7 +113,6 @@ namespace UnityEngine
 
 	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 	public enum TransparencySortMode { Default, Perspective, Orthographic }
-	public enum DepthTextureMode { None, Depth, DepthNormals }
 
 	public class Camera : Behaviour
 	{
@@ -137,13 +122,9 @@ namespace UnityEngine
 		public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 		public Color backgroundColor = Color.black;
 		public TransparencySortMode transparencySortMode;
-		public DepthTextureMode depthTextureMode;
 		public RenderTexture targetTexture;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
-		public int pixelWidth { get { return Screen.width; } }
-		public int pixelHeight { get { return Screen.height; } }
-		public Rect pixelRect { get { return new Rect(0, 0, Screen.width, Screen.height); } }
 
 		public static Camera main
 		{
@@ -158,7 +139,6 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
 
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
@@ -199,8 +179,6 @@ namespace UnityEngine
 		public float intensity = 1, range = 10, spotAngle = 30;
 	}
 	public class LensFlare : Behaviour { public float brightness = 1; public Color color = Color.white; }
-	public class Projector : Behaviour { }
-	public class Skybox : Behaviour { public Material material; }
 
 	public class ParticleSystem : Component
 	{
@@ -229,9 +207,7 @@ namespace UnityEngine
 		public void Emit(int count) { }
 		public void ClearParticles() { }
 	}
-	public class ParticleAnimator : Component { public bool autodestruct; }
 
-	public class Font : Object { }
 	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 	public class TextMesh : Component
 	{
@@ -239,8 +215,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		public float characterSize = 1;
 		public int fontSize;
-		public Font font;
-		public TextAnchor anchor;
 	}
 	public class GUIElement : Behaviour { }
 	public class GUIText : GUIElement
@@ -264,12 +238,5 @@ namespace UnityEngine
 		public static void Blit(Texture source, RenderTexture dest) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat) { }
 		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
-	}
-
-	public static class RenderSettings
-	{
-		public static bool fog;
-		public static Color fogColor, ambientLight;
-		public static float fogDensity;
 	}
 }
