@@ -73,6 +73,7 @@ public class RunTests
 			Player player = TestGame.Player;
 			game.Stick("left", 1, 0, 1);
 			Assert.InRange(player.transform.position.x, 4, 8);
+			Assert.True(GameObject.Find("CameraRig").transform.position.x > 2);
 			game.Stick("right", 0, -1, 0.3f);
 			Assert.True(Vector3.Dot(player.transform.forward, Vector3.back) > 0.9f);
 

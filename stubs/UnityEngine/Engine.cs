@@ -26,8 +26,8 @@ namespace UnityEngine
 
 		// Objects made while a builder runs get Awake only when it returns, so their fields are set first.
 		public static void AddScene(string name, Action builder) { builders.Add(new KeyValuePair<string, Action>(name, builder)); }
-		public static int SceneIndex(string name) { return builders.FindIndex(b => b.Key == name); }
-		public static string SceneName(int index) { return index >= 0 && index < builders.Count ? builders[index].Key : null; }
+		internal static int SceneIndex(string name) { return builders.FindIndex(b => b.Key == name); }
+		internal static string SceneName(int index) { return index >= 0 && index < builders.Count ? builders[index].Key : null; }
 
 		// Ends the run as quitting does (OnDisable and OnDestroy), and clears everything for a new one.
 		public static void Reset()
@@ -86,7 +86,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static MethodInfo FindMethod(Type type, string name)
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
 			string key = type.FullName + ":" + name;
 			MethodInfo found;
@@ -125,7 +125,7 @@ namespace UnityEngine
 				Invoke(mb, m, null);
 		}
 
-		public static void Call(MonoBehaviour mb, string name, object arg)
+		internal static void Call(MonoBehaviour mb, string name, object arg)
 		{
 			MethodInfo m = FindMethod(mb.GetType(), name);
 			if (m != null)
