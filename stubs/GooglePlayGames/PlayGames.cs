@@ -34,27 +34,26 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string achievementId, double progress, Action<bool> callback)
 		{
-			if (!localUser.authenticated)
-			{
-				callback(false);
-				return;
-			}
-			double old;
-			Achievements[achievementId] = Achievements.TryGetValue(achievementId, out old) ? Math.Max(old, progress) : progress;
-			Debug.Log("Google Play Games: achievement " + achievementId + " at " + progress + "%");
-			callback(true);
+			Keep(Achievements, achievementId, progress, "achievement " + achievementId + " at " + progress + "%", callback);
 		}
 
 		public void ReportScore(long score, string leaderboardId, Action<bool> callback)
+		{
+			Keep(Scores, leaderboardId, score, "score " + score + " on " + leaderboardId, callback);
+		}
+
+		// A signed-in player's report is kept at its best value; a signed-out one fails.
+		void Keep<T>(Dictionary<string, T> kept, string id, T value, string what, Action<bool> callback) where T : IComparable<T>
 		{
 			if (!localUser.authenticated)
 			{
 				callback(false);
 				return;
 			}
-			long old;
-			Scores[leaderboardId] = Scores.TryGetValue(leaderboardId, out old) ? Math.Max(old, score) : score;
-			Debug.Log("Google Play Games: score " + score + " on " + leaderboardId);
+			T old;
+			if (!kept.TryGetValue(id, out old) || value.CompareTo(old) > 0)
+				kept[id] = value;
+			Debug.Log("Google Play Games: " + what);
 			callback(true);
 		}
 
