@@ -44,6 +44,9 @@ public static class LevelScene
 		Camera game = Make.Add<Camera>("GameCam", tilt);
 		game.tag = "MainCamera";
 		game.gameObject.AddComponent<CameraShake>();
+		// Player.cs mirrors both sticks in FallsRedux, whose camera looks the other way.
+		if (scene == "FallsRedux")
+			rig.transform.rotation = Quaternion.Euler(0, 180, 0);
 		box.gameCam = game.gameObject;
 		Make.Add<CameraRotationAdjust>("ControlsFrame");
 		Camera gui = Make.Add<Camera>("GUICam");
@@ -132,6 +135,8 @@ public static class LevelScene
 		CustomThumbstick stick = Make.Add<CustomThumbstick>(name, parent);
 		stick.gameObject.AddComponent<MeshRenderer>();
 		stick.side = side;
+		// On a phone the sticks follow touches; elsewhere the gamepad's axes.
+		stick.useController = Application.platform != RuntimePlatform.Android;
 		stick.guiCam = gui;
 		stick.thumbstickBackground = Make.Object(name + "Background", parent);
 		stick.thumbstickBackground.AddComponent<MeshRenderer>();
@@ -278,7 +283,7 @@ public static class LevelScene
 		rad.AddComponent<Animator>().AddEvent("open", 0.5f, "PickupPrefab");
 		PlayerPickUp pickup = rad.AddComponent<PlayerPickUp>();
 		pickup.healthPackPrefab = Prefabs.Effect("HealthPackFx", 2);
-		pickup.speedBoostPrefab = Prefabs.Effect("SpeedBoostFx", 2);
+		pickup.speedBoostPrefab = Prefabs.Effect("SpeedBoostFx", 2, typeof(SpeedBoost));
 		pickup.electricalFieldPrefab = Prefabs.ElectricalField();
 		pickup.nukePrefab = Prefabs.Nuke();
 		return Make.Prefab(rad);
@@ -312,6 +317,7 @@ public static class LevelScene
 		Make.Button("VictoryTwitterConfirm", social.twitterMenu.transform, Make.Call(social, "twitterConfirm"));
 		Make.Button("VictoryTwitterCancel", social.twitterMenu.transform, Make.Call(social, "twitterCancel"));
 		RestartButton restart = screen.AddComponent<RestartButton>();
+		restart.pauseScreen = screen;
 		Make.Button("MainMenuButton", t, Make.Call(restart, "MainMenu"));
 		Make.Button("RetryButton", t, Make.Call(restart, "RestartGame"));
 		CP99_Ad ad = Make.Add<CP99_Ad>("CP99Panel", t);
@@ -329,12 +335,15 @@ public static class LevelScene
 		EndGame end = menu.AddComponent<EndGame>();
 		end.ContinueUI = menu;
 		Make.Label("ContinuePrompt", menu.transform, "Out of lives!");
+		Make.Button("ContinueButton", menu.transform, Make.Call(end, "CallContinue"));
 		Make.Button("GiveUpButton", menu.transform, Make.Call(end, "CallGameOver"));
 		return menu;
 	}
 
+	// The pause button comes first: when Start resumes, it sees the screen still open and stays idle.
 	static void Pause(Transform hud)
 	{
+		PauseButton button = Make.Button("PauseButton", hud).AddComponent<PauseButton>();
 		GameObject screen = Make.Object("PauseMenu", hud, false);
 		PauseMenu pause = screen.AddComponent<PauseMenu>();
 		screen.AddComponent<AudioSource>().clip = new AudioClip { name = "PauseMusic", length = 60 };
@@ -346,6 +355,8 @@ public static class LevelScene
 		paws.Paws = Make.Label("Paws", screen.transform, "Paws").gameObject;
 		Make.Button("ResumeButton", screen.transform).AddComponent<ResumeButton>();
 		Make.Button("RestartButton", screen.transform).AddComponent<RestartButton>().pauseScreen = screen;
+		Make.Button("SoundButton", screen.transform).AddComponent<AudioPause>();
+		Make.Button("HandButton", screen.transform).AddComponent<HandButton>();
 		GameObject confirm = Make.Object("QuitConfirm", screen.transform, false);
 		ActivateGOButton quit = Make.Button("QuitButton", screen.transform).AddComponent<ActivateGOButton>();
 		quit.go = confirm;
@@ -356,7 +367,6 @@ public static class LevelScene
 		BackButtonOld no = Make.Button("QuitNo", confirm.transform).AddComponent<BackButtonOld>();
 		no.gameObjToDisable = confirm;
 		no.unquitButton = true;
-		PauseButton button = Make.Button("PauseButton", hud).AddComponent<PauseButton>();
 		button.pauseScreen = screen;
 		button.quitConfirm = confirm;
 	}

@@ -16,11 +16,13 @@ public static class Prefabs
 		return model;
 	}
 
-	public static GameObject Effect(string name, float life)
+	public static GameObject Effect(string name, float life, params System.Type[] extra)
 	{
 		GameObject go = Make.Object(name);
 		go.AddComponent<ParticleSystem>().Play();
 		go.AddComponent<TimedDestructor>().timer = life;
+		foreach (System.Type t in extra)
+			go.AddComponent(t);
 		return Make.Prefab(go);
 	}
 
@@ -59,6 +61,8 @@ public static class Prefabs
 		anim.AddEvent("heavyAttacking", 1, "SpawnAOEAttack");
 		anim.AddEvent("switchingWeapon", 0.2f, "SwitchWeapon");
 		anim.AddEvent("isDead", 1.5f, "Respawn");
+		anim.AddEvent("overClockEnabled", 0, "PlayOverclockStartSound");
+		anim.AddEvent("overClockEnabled", 0.8f, "PlayOverclockLoopSound");
 		anim.AddEvent("overClockEnabled", 0.8f, "SetOverclockStartAnimFinishedToTrue");
 		Player player = go.AddComponent<Player>();
 		player.thisPlayerType = c;
@@ -192,6 +196,15 @@ public static class Prefabs
 		return Make.Prefab(nuke);
 	}
 
+	// A spread shot flies on its own: no weapon sets its speed, layer or damage.
+	static GameObject Spread(string name, float power)
+	{
+		GameObject p = Projectile(name, power);
+		p.layer = HurtEnemyLayer;
+		p.GetComponent<Projectile>().movementSpeed = 20;
+		return Make.Prefab(p);
+	}
+
 	static GameObject Projectile(string name, float power, params System.Type[] extra)
 	{
 		GameObject p = Make.Object(name);
@@ -231,12 +244,12 @@ public static class Prefabs
 		if (w == Weapons.Americannon)
 		{
 			shot = Projectile("CannonBall", 0, typeof(AmericannonProjectile));
-			shot.GetComponent<AmericannonProjectile>().spreadProjectilePrefab = Make.Prefab(Projectile("CannonSpread", 0));
+			shot.GetComponent<AmericannonProjectile>().spreadProjectilePrefab = Spread("CannonSpread", 3);
 		}
 		else if (w == Weapons.HandCatapult)
 		{
 			shot = Projectile("CatapultStone", 0, typeof(CatapultProjectile));
-			shot.GetComponent<CatapultProjectile>().spreadProjectilePrefab = Make.Prefab(Projectile("CatapultSpread", 0));
+			shot.GetComponent<CatapultProjectile>().spreadProjectilePrefab = Spread("CatapultSpread", 3);
 		}
 		else if (w == Weapons.MagicWand)
 		{

@@ -7,9 +7,11 @@ using UnityEngine;
 // Plays Unity's part: starts at the splash scene and reads one command a line from standard input.
 public static class Program
 {
-	public static void Main()
+	public static void Main(string[] args)
 	{
 		Scenes.Start();
+		if (args.Contains("android"))
+			Application.platform = RuntimePlatform.Android;
 		string line;
 		while (!Application.Quitting && (line = Console.ReadLine()) != null)
 		{
@@ -56,6 +58,9 @@ public static class Program
 			case "stick":
 				Stick(words[1], Number(words[2]), Number(words[3]), Number(words[4]));
 				break;
+			case "touch":
+				Touch(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]), Number(words[5]));
+				break;
 			case "button":
 				Input.Tap(words[1]);
 				Engine.Frame();
@@ -68,7 +73,7 @@ public static class Program
 					Console.WriteLine(p.Key + " = " + p.Value.Substring(1));
 				break;
 			default:
-				Console.WriteLine("? unknown command: " + words[0] + " (wait, click, gui, key, button, show, prefs, quit)");
+				Console.WriteLine("? unknown command: " + words[0] + " (wait, click, gui, key, stick, touch, button, show, prefs, quit)");
 				break;
 		}
 	}
@@ -82,6 +87,21 @@ public static class Program
 		Engine.Run(seconds);
 		Input.SetAxis(left ? "JoystickLeftX" : "JoystickRightY", 0);
 		Input.SetAxis(left ? "JoystickLeftY" : "JoystickRightX", 0);
+		Engine.Frame();
+	}
+
+	// One finger down at (X1, Y1) in screen pixels, moved evenly to (X2, Y2) over the time given, then lifted.
+	public static void Touch(float x1, float y1, float x2, float y2, float seconds)
+	{
+		int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameTime));
+		Vector2 from = new Vector2(x1, y1), step = (new Vector2(x2, y2) - from) / frames;
+		for (int i = 0; i <= frames; i++)
+		{
+			TouchPhase phase = i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : step != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary;
+			Input.SetTouches(new[] { new Touch { position = from + step * i, phase = phase } });
+			Engine.Frame();
+		}
+		Input.SetTouches(new Touch[0]);
 		Engine.Frame();
 	}
 

@@ -1,6 +1,6 @@
 /*
  * Ends the game from a UI callback: tells the player's Player component the game is over, then
- * hides the continue UI.
+ * hides the continue UI. CallContinue takes the continue instead.
  */
 using UnityEngine;
 
@@ -12,5 +12,10 @@ public class EndGame : MonoBehaviour
 	{
 		Globals.dickBox.player.GetComponent<Player>().Gameover();
 		ContinueUI.SetActive(false);
+	}
+
+	public void CallContinue()
+	{
+		Globals.dickBox.player.GetComponent<Player>().Continue();
 	}
 }

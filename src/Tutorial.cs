@@ -38,6 +38,7 @@ public class Tutorial : MonoBehaviour
 	
 	void Update(){
 		if(Input.GetKeyDown(KeyCode.Escape) == true){
+			Time.timeScale = oldTimeScale;
 			this.gameObject.SetActive(false);
 			tutorialTexture.SetActive(false);
 		}

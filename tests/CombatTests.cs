@@ -240,6 +240,7 @@ public class BossAndPickupTests
 			DropRad(PlayerPickUps.SpeedBoost, player.transform.position);
 			game.Wait(0.7f);
 			Assert.True(player.speed > speed);
+			Assert.NotNull(player.GetComponentInChildren<SpeedBoost>());
 			game.Wait(10);
 			Assert.Equal(speed, player.speed);
 
@@ -305,6 +306,9 @@ public class OverclockTests
 			Input.Tap("X");
 			game.Wait(0.1f);
 			Assert.True(player.overclockScript.isEnabled);
+			Assert.True(Globals.dickBox.soundManager.ocStartSource.audio.isPlaying);
+			game.Wait(0.8f);
+			Assert.True(Globals.dickBox.soundManager.ocLoopSource.audio.isPlaying);
 		}
 	}
 

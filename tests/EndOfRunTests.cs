@@ -6,7 +6,7 @@ public class EndOfRunTests
 	static SaveData Save { get { return SaveDataManager.saveData; } }
 
 	[Fact]
-	public void J23_HitsShowOnTheBarAndShakeTheCameraLivesRunOutToTheContinueMenuThenGameOver()
+	public void J23_HitsShowOnTheBarAndShakeTheCameraLivesRunOutToTheContinueMenuWhichGivesOneLifeOnce()
 	{
 		using (TestGame game = TestGame.Arena(true, save => save.session.lives = 2))
 		{
@@ -15,7 +15,15 @@ public class EndOfRunTests
 			player.SendMessage("TakeDamage", 2f);
 			game.Wait(0.2f);
 			Assert.True(TestGame.Find<UISprite>("HealthBar").fillAmount < 1);
-			Assert.NotEqual(Vector3.zero, Globals.dickBox.gameCam.transform.localPosition);
+			// The shake moves on both axes, not along one diagonal.
+			int offDiagonal = 0;
+			for (int i = 0; i < 10; i++, game.Wait(0.02f))
+			{
+				Vector3 shake = Globals.dickBox.gameCam.transform.localPosition;
+				if (Mathf.Abs(shake.x - shake.y) > 0.05f)
+					offDiagonal++;
+			}
+			Assert.True(offDiagonal > 5);
 
 			player.SendMessage("TakeDamage", 1000f);
 			game.Wait(1.6f);
@@ -27,13 +35,35 @@ public class EndOfRunTests
 			player.SendMessage("TakeDamage", 1000f);
 			game.Wait(1.6f);
 			Assert.NotNull(GameObject.Find("ContinueMenu"));
-			game.Click("GiveUpButton");
+			game.Click("ContinueButton");
+			Assert.Equal(1, player.lives);
+			Assert.Null(GameObject.Find("ContinueMenu"));
+
+			game.Wait(3.1f);
+			player.SendMessage("TakeDamage", 1000f);
+			game.Wait(1.6f);
 			Assert.NotNull(GameObject.Find("GameOverScreen"));
 			Assert.Null(GameObject.Find("ContinueMenu"));
 			Assert.Equal(0, Time.timeScale);
 			Assert.Equal(1, Object.FindObjectOfType<KS_ChartBoost>().interstitialsShown);
 			Assert.True(GooglePlayGames.PlayGamesPlatform.Instance.Scores.ContainsKey("YOUR_LEADERBOARD_ID_FARTHEST_WAVE"));
-			Assert.Contains("\"lives\":0", PlayerPrefs.GetString("SavedProgress"));
+			Assert.Contains("\"lives\":1", PlayerPrefs.GetString("SavedProgress"));
+		}
+	}
+
+	[Fact]
+	public void J23_GivingUpEndsTheRunAndRetryStartsANewOne()
+	{
+		using (TestGame game = TestGame.Arena(true, save => save.session.lives = 1))
+		{
+			TestGame.Player.SendMessage("TakeDamage", 1000f);
+			game.Wait(1.6f);
+			game.Click("GiveUpButton");
+			Assert.NotNull(GameObject.Find("GameOverScreen"));
+			game.Click("RetryButton");
+			game.Wait(0.1f);
+			Assert.Equal("LoadingScreen", Application.loadedLevelName);
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 
@@ -88,6 +118,11 @@ public class EndOfRunTests
 			Input.Tap("Start");
 			game.Wait(0.1f);
 			Assert.Equal(0, Time.timeScale);
+			Input.Tap("Start");
+			game.Wait(0.1f);
+			Assert.Equal(1, Time.timeScale);
+			Input.Tap("Start");
+			game.Wait(0.1f);
 			game.Click("QuitButton");
 			game.Key(KeyCode.Escape);
 			game.Wait(0.1f);

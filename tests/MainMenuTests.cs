@@ -257,6 +257,9 @@ public class MainMenuTests
 			Assert.Equal(0, QualitySettings.GetQualityLevel());
 			Assert.Equal(0, PlayerPrefs.GetInt("Quality", 2));
 			Assert.True(Application.Quitting);
+			game.Restart();
+			game.AtTitle();
+			Assert.Equal(100, Shader.globalMaximumLOD);
 		}
 	}
 }

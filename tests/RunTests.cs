@@ -60,11 +60,17 @@ public class RunTests
 			game.Wait(0.1f);
 			Assert.Null(GameObject.Find("Tutorial"));
 			Assert.Empty(Engine.Errors);
+
+			game.Click("HelpButton");
+			Assert.Equal(0, Time.timeScale);
+			game.Key(KeyCode.Escape);
+			Assert.Null(GameObject.Find("Tutorial"));
+			Assert.Equal(1, Time.timeScale);
 		}
 	}
 
 	[Fact]
-	public void J15_TheLeftStickMovesTheRightStickAimsAndLeftHandedSwapsThem()
+	public void J15_TheLeftStickMovesTheRightStickAimsLeftHandedSwapsThemAndTouchesDriveThem()
 	{
 		using (TestGame game = new TestGame().AtTitle())
 		{
@@ -85,6 +91,17 @@ public class RunTests
 			Assert.InRange(player.transform.position.z, 4, 8);
 			game.Stick("left", -1, 0, 0.3f);
 			Assert.True(Vector3.Dot(player.transform.forward, Vector3.left) > 0.9f);
+
+			Save.settings.leftHanded = false;
+			game.InLevel("FallsRedux");
+			game.Stick("left", 0, 1, 1);
+			Assert.True(Vector3.Dot(TestGame.Player.transform.position, Camera.main.transform.forward) > 3);
+
+			// On a phone, a finger on the left stick (its centre at 240, 180) moves the player.
+			Application.platform = RuntimePlatform.Android;
+			game.InLevel();
+			Program.Run("touch 240 180 240 330 1");
+			Assert.InRange(TestGame.Player.transform.position.z, 2, 8);
 		}
 	}
 
@@ -106,7 +123,10 @@ public class RunTests
 			Assert.True(TestGame.Player.isUsingRangedWeapon);
 			float bow = Save.weapons[(int)Weapons.JavelinBow].attackValues[1] + TestGame.Player.attackStrength;
 			game.Stick("right", 0, -1, 0.8f);
-			game.Wait(0.5f);
+			game.Wait(0.4f);
+			// Once let go, the bow shoots no more: no javelin is still near the player.
+			Assert.DoesNotContain(Object.FindObjectsOfType<Projectile>(), p => Vector3.Distance(p.transform.position, TestGame.Player.transform.position) < 5);
+			game.Wait(0.1f);
 			Assert.True(far.currentHealth < 6 && far.currentHealth >= 6 - 2 * bow);
 
 			Health near = TestGame.Enemy(new Vector3(3, 0, 0)).GetComponent<Health>();
@@ -115,6 +135,21 @@ public class RunTests
 			Input.Tap("B");
 			game.Wait(1.2f);
 			Assert.Equal(before - 5, near.currentHealth, 3);
+		}
+	}
+
+	[Theory]
+	[InlineData(Weapons.Americannon, 10)]
+	[InlineData(Weapons.HandCatapult, 15)]
+	public void J16_SpreadShotsFlyBesideTheMainShotAndHurtAtRange(Weapons weapon, float angle)
+	{
+		using (TestGame game = TestGame.Arena(true, save => save.session.primaryWeapon = weapon))
+		{
+			Vector3 side = Quaternion.Euler(0, angle, 0) * Vector3.forward * 7;
+			Health enemy = TestGame.Enemy(side).GetComponent<Health>();
+			game.Stick("right", 0, 1, 0.2f);
+			game.Wait(0.5f);
+			Assert.True(enemy.currentHealth < 6);
 		}
 	}
 

@@ -38,7 +38,7 @@ public class BlurEffect : MonoBehaviour
 
 public class Perlin
 {
-	public float Noise(float x) { return Mathf.PerlinNoise(x, 0.5f) * 2 - 1; }
+	public float Noise(float x) { return Mathf.PerlinNoise(x, 0.3f) * 2 - 1; }
 	public float Noise(float x, float y) { return Mathf.PerlinNoise(x, y) * 2 - 1; }
 	public float Noise(float x, float y, float z) { return (Mathf.PerlinNoise(x, y) + Mathf.PerlinNoise(y + 31.7f, z)) - 1; }
 }

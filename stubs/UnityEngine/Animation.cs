@@ -165,7 +165,8 @@ namespace UnityEngine
 		public int layerCount = 1;
 		public AnimatorCullingMode cullingMode;
 		readonly float[] layerWeights = new float[8];
-		readonly List<KeyValuePair<float, AnimationMark>> due = new List<KeyValuePair<float, AnimationMark>>();
+		// Events on their way: time left, the event, and whether it is a repeat of one already sent.
+		readonly List<(float left, AnimationMark mark, bool again)> due = new List<(float, AnimationMark, bool)>();
 		int current = -1;
 		float stateTime;
 
@@ -192,7 +193,7 @@ namespace UnityEngine
 		{
 			foreach (AnimationMark m in marks)
 				if (m.key == name)
-					due.Add(new KeyValuePair<float, AnimationMark>(m.time, m));
+					due.Add((m.time, m, false));
 			int s = stateDefs.FindIndex(d => d.parameter == name);
 			if (s >= 0)
 			{
@@ -232,15 +233,19 @@ namespace UnityEngine
 					current = -1;
 			}
 			for (int i = 0; i < due.Count; i++)
-				due[i] = new KeyValuePair<float, AnimationMark>(due[i].Key - dt, due[i].Value);
-			foreach (KeyValuePair<float, AnimationMark> m in due.ToArray())
-				if (m.Key <= 0)
+				due[i] = (due[i].left - dt, due[i].mark, due[i].again);
+			// A clip once entered sends its first pass; a looping clip sends again only while its parameter is on.
+			foreach (var m in due.ToArray())
+				if (m.left <= 0)
 				{
 					due.Remove(m);
 					object on;
-					if (m.Value.repeat > 0 && parameters.TryGetValue(m.Value.key, out on) && IsOn(on))
-						due.Add(new KeyValuePair<float, AnimationMark>(m.Key + m.Value.repeat, m.Value));
-					SendMessage(m.Value.message, SendMessageOptions.DontRequireReceiver);
+					bool stillOn = parameters.TryGetValue(m.mark.key, out on) && IsOn(on);
+					if (m.again && !stillOn)
+						continue;
+					if (m.mark.repeat > 0 && stillOn)
+						due.Add((m.left + m.mark.repeat, m.mark, true));
+					SendMessage(m.mark.message, SendMessageOptions.DontRequireReceiver);
 				}
 		}
 	}

@@ -46,11 +46,13 @@ namespace UnityEngine
 			hold = 0;
 			Time.ResetClock();
 			PlayerPrefs.Reload();
+			QualitySettings.Reload();
 			Input.Clear();
 			GUI.Clear();
 			Physics.Clear();
 			Application.loadedLevel = -1;
 			Application.loadedLevelName = "";
+			Application.platform = RuntimePlatform.LinuxPlayer;
 		}
 
 		public static void Start(string firstScene) { Load(firstScene); }

@@ -286,6 +286,7 @@ namespace UnityEngine
 		{
 			int h = (xi * 374761393 + yi * 668265263) ^ 0x5bd1e995;
 			h = (h ^ (h >> 13)) * 1274126177;
+			h ^= h >> 16;
 			switch (h & 3)
 			{
 				case 0: return x + y;
