@@ -239,24 +239,12 @@ namespace UnityEngine
 		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
 	}
 
-	// The chosen level is kept beside the PlayerPrefs, as Unity's player keeps it across a restart.
+	// The chosen level is kept in the PlayerPrefs, as Unity's standalone player keeps it across a restart.
 	public static class QualitySettings
 	{
-		static int? level;
 		public static string[] names = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
-		static string FilePath { get { return Path.Combine(PlayerPrefs.Folder, "quality.txt"); } }
-		internal static void Reload() { level = null; }
-		public static int GetQualityLevel()
-		{
-			if (level == null)
-				level = File.Exists(FilePath) ? int.Parse(File.ReadAllText(FilePath)) : 2;
-			return level.Value;
-		}
-		public static void SetQualityLevel(int index)
-		{
-			level = Mathf.Clamp(index, 0, names.Length - 1);
-			File.WriteAllText(FilePath, level.ToString());
-		}
+		public static int GetQualityLevel() { return PlayerPrefs.GetInt("UnityGraphicsQuality", 2); }
+		public static void SetQualityLevel(int index) { PlayerPrefs.SetInt("UnityGraphicsQuality", Mathf.Clamp(index, 0, names.Length - 1)); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
 	}
 

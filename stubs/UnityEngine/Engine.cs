@@ -46,7 +46,6 @@ namespace UnityEngine
 			hold = 0;
 			Time.ResetClock();
 			PlayerPrefs.Reload();
-			QualitySettings.Reload();
 			Input.Clear();
 			GUI.Clear();
 			Physics.Clear();
