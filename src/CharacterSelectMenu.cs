@@ -115,7 +115,7 @@ public class CharacterSelectMenu : MonoBehaviour
 
     string formatCurrency(int currency)
     {
-        string ret = currency.ToString("c0");
+        string ret = currency.ToString("c0", System.Globalization.CultureInfo.InvariantCulture);
         ret = ret.Substring(1, ret.Length - 1);
         return ret;
     }

@@ -59,29 +59,29 @@ public class CubeAsButtonScript : MonoBehaviour
 		{
 			lvlA4.renderer.material.mainTexture = tex4;
 		}
-		if (PlayerPrefs.GetInt("TripleAAttack") > 25 && PlayerPrefs.GetInt("TripleAAttack") < 30)
+		if (PlayerPrefs.GetInt("TripleAAttack") > 20 && PlayerPrefs.GetInt("TripleAAttack") < 25)
 		{
 			lvlA5.renderer.material.mainTexture = tex5;
 		}
 		
-		// Health uses bands one unit wide, each ending just below the next whole number.
-		if (PlayerPrefs.GetInt("TripleAHealth") > 0 && PlayerPrefs.GetInt("TripleAHealth") < 1)
+		// Health uses bands one unit wide, so a TripleAHealth of 3 textures lvlD3 with tex3.
+		if (PlayerPrefs.GetInt("TripleAHealth") > 0 && PlayerPrefs.GetInt("TripleAHealth") <= 1)
 		{
 			lvlD1.renderer.material.mainTexture = tex1;
 		}
-		if (PlayerPrefs.GetInt("TripleAHealth") > 1 && PlayerPrefs.GetInt("TripleAHealth") < 2)
+		if (PlayerPrefs.GetInt("TripleAHealth") > 1 && PlayerPrefs.GetInt("TripleAHealth") <= 2)
 		{
 			lvlD2.renderer.material.mainTexture = tex2;
 		}
-		if (PlayerPrefs.GetInt("TripleAHealth") > 2 && PlayerPrefs.GetInt("TripleAHealth") < 3)
+		if (PlayerPrefs.GetInt("TripleAHealth") > 2 && PlayerPrefs.GetInt("TripleAHealth") <= 3)
 		{
 			lvlD3.renderer.material.mainTexture = tex3;
 		}
-		if (PlayerPrefs.GetInt("TripleAHealth") > 3 && PlayerPrefs.GetInt("TripleAHealth") < 4)
+		if (PlayerPrefs.GetInt("TripleAHealth") > 3 && PlayerPrefs.GetInt("TripleAHealth") <= 4)
 		{
 			lvlD4.renderer.material.mainTexture = tex4;
 		}
-		if (PlayerPrefs.GetInt("TripleAHealth") > 4 && PlayerPrefs.GetInt("TripleAHealth") < 5)
+		if (PlayerPrefs.GetInt("TripleAHealth") > 4 && PlayerPrefs.GetInt("TripleAHealth") <= 5)
 		{
 			lvlD5.renderer.material.mainTexture = tex5;
 		}

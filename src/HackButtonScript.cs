@@ -247,7 +247,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = true;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
 
 			}
 
@@ -309,7 +309,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = true;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
 
 			}
 
@@ -336,7 +336,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = true;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
 
 				bigHead.GetComponent<UILabel>().alpha = bigHead.GetComponent<UILabel>().alpha * 2;
 				bigHead.GetComponentInChildren<UISprite>().alpha = bigHead.GetComponentInChildren<UISprite>().alpha * 2;

@@ -202,6 +202,10 @@ public class HacksManager : MonoBehaviour
 				renderer.enabled = false;
 			}
 		}
+		if ( doubleTimeActivated == true || slowMotionActivated == true )
+		{
+			Time.timeScale = 1.0f;
+		}
 		if ( invisibleModeActivated == true )
 		{
 			Component[] renderersInComponent = Globals.dickBox.player.GetComponentsInChildren(typeof(Renderer));
@@ -317,9 +321,9 @@ public class HacksManager : MonoBehaviour
 		
 		bigHeadModeActivated = true;
 		playerNeckJoint = GameObject.FindWithTag( "BigHeadJoint" );
-		Debug.Log(GameObject.FindWithTag( "BigHeadJoint" ).name);
 		if ( playerNeckJoint != null )
 		{
+			Debug.Log(playerNeckJoint.name);
 			defaultHeadScale = playerNeckJoint.transform.localScale;
 			// The scale is doubled on every axis, for example (1, 1.2, 1) becomes (2, 2.4, 2).
 			// LateUpdate keeps it there.

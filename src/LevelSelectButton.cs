@@ -18,7 +18,7 @@ public class LevelSelectButton : MonoBehaviour {
 			
 		}
 		else if (level == Levels.Falls && currentSet > 2){
-
+			selectable = true;
 		}
 		else{
 			selectable = false;

@@ -47,7 +47,8 @@ public class LoadLevel : MonoBehaviour {
         levelLoader = Application.LoadLevelAsync(levelToLoad);
         levelLoader.allowSceneActivation = false;
 
-        while (levelLoader.progress < 1.0f)
+        // While activation is held back the progress stops at 0.9.
+        while (levelLoader.progress < 0.9f)
         {
             loadingBarSprite.fillAmount = levelLoader.progress;
             yield return 0;

@@ -219,6 +219,7 @@ public class VariantManager : MonoBehaviour
 			{
 				if(blurEffect)		
 					mainCamera.GetComponent<BlurEffect>().enabled = false;
+				beergogs.GetComponent<DrunkEffect>().enabled = false;
 			}
 
 		    if(prototypeModeActivated)
@@ -252,6 +253,9 @@ public class VariantManager : MonoBehaviour
 					}
 				}
 			}
+			
+			if(doubleTimeActivated || slowMotionActivated)
+				Time.timeScale = 1.0f;
 			
 			// catModeActivated is not in this list, so it keeps its value after a reset.
 			doubleHealthActivated = false;

@@ -77,7 +77,7 @@ public class WeaponSelectButton : MonoBehaviour {
 			weaponSelect.openWeaponSelector();
 			break;
 		case "UpgradeButton":
-			if (weaponSelect.weaponUpgradeCosts[weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0] + 1] <= PlayerPrefs.GetInt("bankGold", 0))
+			if (weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0] < 3 && weaponSelect.weaponUpgradeCosts[weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0] + 1] <= PlayerPrefs.GetInt("bankGold", 0))
 			{
 				confirmDialogueMenu.SetActive(true);
 			}

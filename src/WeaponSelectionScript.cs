@@ -113,9 +113,9 @@ public class WeaponSelectionScript : MonoBehaviour {
     /// </summary>
     void OnClick() {
         if (name == "CatapultJr") {
-            // First tap: the other eight weapons are put back at rest before this one moves
+            // A tap while it is not in front: the other eight weapons are put back at rest before this one moves
             // forward, so whichever weapon was in front before is pushed back.
-            if (flag1 == 0) {
+            if (flag1 == 0 || transform.localPosition != weapon_pos) {
                 flag1 = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
@@ -144,7 +144,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "A.R.M") {
-            if (flag2 == 0) {
+            if (flag2 == 0 || transform.localPosition != weapon_pos2) {
                 flag2 = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -167,7 +167,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "BattleAxe") {
-            if (flag3 == 0) {
+            if (flag3 == 0 || transform.localPosition != weapon_pos) {
                 flag3 = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
@@ -189,7 +189,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "FlabbyBass") {
-            if (flag4 == 0) {
+            if (flag4 == 0 || transform.localPosition != weapon_pos) {
                 // Here the flag is set after the other weapons are moved, unlike in CatapultJr.
                 // Nothing in between reads it, so the order has no effect.
                 magicstick.transform.localPosition = magicStick_pos;
@@ -213,7 +213,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "HandCannon") {
-            if (flag5 == 0) {
+            if (flag5 == 0 || transform.localPosition != weapon_pos) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -235,7 +235,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "MagicStick") {
-            if (flag6 == 0) {
+            if (flag6 == 0 || transform.localPosition != weapon_pos) {
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
                 flabbybass.transform.localPosition = flabbybass_pos;
@@ -257,7 +257,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "JavelinBow") {
-            if (flag7 == 0) {
+            if (flag7 == 0 || transform.localPosition != weapon_pos) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -279,7 +279,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "LongSword") {
-            if (flag8 == 0) {
+            if (flag8 == 0 || transform.localPosition != weapon_pos) {
                 flag8 = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
@@ -301,7 +301,7 @@ public class WeaponSelectionScript : MonoBehaviour {
             }
         }
         if (name == "YeOldBallAndChain") {
-            if (flag9 == 0) {
+            if (flag9 == 0 || transform.localPosition != weapon_pos2) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;

@@ -23,6 +23,8 @@ public class WeaponData : MonoBehaviour {
 			
 			if (level == 3) {
 				special = true;
+			} else {
+				special = false;
 			}
 		}
 	}

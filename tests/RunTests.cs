@@ -22,7 +22,7 @@ public class RunTests
 			Assert.Contains(TestGame.Text("Tooltip"), TestGame.Find<LoadLevel>("LoadLevel").tooltips);
 			game.Wait(2.7f);
 			Assert.Equal("LoadingScreen", Application.loadedLevelName);
-			Assert.Equal(0.9f, TestGame.Find<UISprite>("LoadingBar").fillAmount);
+			Assert.Equal(1, TestGame.Find<UISprite>("LoadingBar").fillAmount);
 			game.Wait(0.3f);
 			Assert.Equal("FallsRedux", Application.loadedLevelName);
 		}

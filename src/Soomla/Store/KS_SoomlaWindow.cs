@@ -22,6 +22,11 @@ public class KS_SoomlaWindow : MonoBehaviour
 			instance = this;
 			DontDestroyOnLoad(gameObject);
 		} else {
+			// The window kept from the first load stays; this scene's labels take over the display.
+			staticCharGold = charGold;
+			staticCharCoolant = charCoolant;
+			staticWeaponGold = weaponGold;
+			UpdateGold();
 			Destroy(this);
 		}
 	}
