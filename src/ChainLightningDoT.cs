@@ -58,10 +58,12 @@ public class ChainLightningDoT : MonoBehaviour {
 		duration -= Time.deltaTime;
 		//set back speed, then destroy
 		if (duration <= 0.0f){
-			target.SetSpeed(targetOrigSpeed);
-			StopCoroutine("RandomRotation");
-			target.transform.rotation = targetOrigRot;
-			target.gameObject.GetComponent<EnemyAI>().enabled = true;
+			if (target != null){
+				target.SetSpeed(targetOrigSpeed);
+				StopCoroutine("RandomRotation");
+				target.transform.rotation = targetOrigRot;
+				target.gameObject.GetComponent<EnemyAI>().enabled = true;
+			}
 			Destroy(this.gameObject);
 		}
 	}

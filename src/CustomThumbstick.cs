@@ -276,7 +276,7 @@ public class CustomThumbstick : MonoBehaviour {
 				joystickAxis = InputAxis;
 			}
 			
-			if(overclockCircling && useController == false)
+			if(overclockCircling)
 			{
 				CountDownCircleOcts();
 				if((Vector3.Distance(desiredPos, center) > radius / 2 && useController == false) || (InputAxis.magnitude > .5f && useController))

@@ -132,6 +132,7 @@ public class DamageBox : MonoBehaviour {
 						GameObject sound = Instantiate(soundObject, Vector3.zero, Quaternion.identity) as GameObject;
 						sound.GetComponent<AudioSource>().clip = weaponSound;
 						sound.GetComponent<AudioSource>().pitch = Random.Range(0.8f, 1.1f);
+						sound.GetComponent<AudioSource>().volume = soundVolume;
 						sound.GetComponent<AudioSource>().Play();
 						Destroy(sound, 2f);
 

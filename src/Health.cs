@@ -14,6 +14,8 @@ public class Health : MonoBehaviour {
 	public bool invincible;
     public float hurtDelay;
     public ParticleEmitter greenBlood;
+	// When the longest running invincibility ends; a shorter one that ends earlier leaves it on.
+	float invincibleUntil;
 	
 
     public void TakeDamage ( float damageAmount) {
@@ -43,8 +45,10 @@ public class Health : MonoBehaviour {
     public IEnumerator CoBeInvincible (float duration)
 	{
 		invincible = true;
+		invincibleUntil = Mathf.Max(invincibleUntil, Time.time + duration);
 		yield return new WaitForSeconds (duration);
-		invincible = false;
+		if (Time.time >= invincibleUntil)
+			invincible = false;
 	}
 
 	public void BeInvincible( float duration ){

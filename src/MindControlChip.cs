@@ -27,6 +27,11 @@ public class MindControlChip : MonoBehaviour
 	void Update ()
 	{
 		if (!attached){
+			// The target died on the way: nothing to attach to.
+			if (target == null){
+				Destroy(gameObject);
+				return;
+			}
 			//if close, attach
 			if ((transform.position-target.transform.position).magnitude < 1.0f)
 			{
@@ -66,7 +71,6 @@ public class MindControlChip : MonoBehaviour
 	{
 		transform.parent = target.transform;
 		attached = true;
-		FindClosestEnemyToTarget();
 
 		List<GameObject> enemy_list = Globals.dickBox.waveController.GetComponent<WaveController>().enemyList;
 		foreach (GameObject enemy_iter in enemy_list)
@@ -82,6 +86,12 @@ public class MindControlChip : MonoBehaviour
 		target_ai.GetComponent<Enemy>().weaponObject.gameObject.layer = LayerMask.NameToLayer("HurtEnemy");
 		target_ai.GetComponent<Enemy>().weaponObject.GetComponent<DamageBox>().layers[0] = "Enemy";
 		target_ai.GetComponent<Enemy>().weaponObject.GetComponent<DamageBox>().damagePower *= 2;
+
+		// With no other enemy to turn on, the chip lets go here and undoes the lines above.
+		FindClosestEnemyToTarget();
+		if (transform.parent == null){
+			return;
+		}
 
 		Invoke("DeactivateTrail", 0.25f);
 		GameObject g = Instantiate(mindControlParticleCloud, target_ai.transform.position + (Vector3.up * 3), Quaternion.Euler(270,0,0)) as GameObject;

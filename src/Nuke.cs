@@ -29,6 +29,7 @@ public class Nuke : MonoBehaviour {
 	{
 		GameObject m_NuclearBlast = Instantiate(nuclearExplosionPrefab, transform.position, Quaternion.identity) as GameObject;
 		Destroy(m_NuclearBlast, 1.5f);
+		collider.enabled = false;
 		Destroy(gameObject, 0.25f);
 	}
 }

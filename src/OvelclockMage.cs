@@ -71,7 +71,8 @@ public class OvelclockMage : Overclock
 	
 	public int LevelUp()
 	{
-		level++;
+		if (level < ranges.Length - 1)
+			level++;
 		return level;
 	}
 	
@@ -90,8 +91,6 @@ public class OvelclockMage : Overclock
 
 	public void RealActivate()
 	{
-		// DEBUG whilst other mages are still on dev. 
-		level = 5;
 		Debug.Log("new activate");
 		audio.Play();
 		base.Activate ();
@@ -163,6 +162,7 @@ public class OvelclockMage : Overclock
 		chainLightningFinished = true;
 		isEnabled = false;
 		GetComponent<Animator>().SetBool("chainLightningFinished", chainLightningFinished);
+		ControUltraCircuitFX(false);
 		ResetOverclockMeter();
 	}
 
@@ -213,10 +213,10 @@ public class OvelclockMage : Overclock
 		if (iteration == 0){
 			return new List<Enemy>();
 		}
-		List<Enemy> bounceTargets = new List<Enemy>();
 		List<Enemy> returnList = new List<Enemy>();
 		foreach(Enemy target in targets){
 			if (target != null){
+				List<Enemy> bounceTargets = new List<Enemy>();
 				ignore.Add (target);
 				int layerMask = 1 << LayerMask.NameToLayer("Enemy");
 				Collider[] cl = Physics.OverlapSphere (target.transform.position, BounceRange(), layerMask);

@@ -70,6 +70,7 @@ public class OverclockPriest : Overclock {
 		godRay.particleSystem.Stop() ;
 		godRay.particleSystem.Play() ;
 		maxRegainableHealth = GetMaxRegainableHealth() ;
+		healthRegained = 0f ;
 
 		int duration = GetDuration() ;
 

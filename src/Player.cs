@@ -734,6 +734,7 @@ public class Player : MonoBehaviour {
         if(speed > maxSpeed) {
             speed = maxSpeed;
         }
+        CancelInvoke("ResetSpeed");
         Invoke("ResetSpeed", speedBoostTime);
     }
 

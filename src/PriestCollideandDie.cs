@@ -16,7 +16,7 @@ public class PriestCollideandDie : MonoBehaviour {
 		target = Globals.dickBox.player.GetComponentInChildren<GodRay>().transform;
 		myTransform = transform;
 		targetYPos = target.position.y + moveUp;
-		targetRot = myTransform.localRotation * Quaternion.AngleAxis(90f, myTransform.forward);
+		targetRot = myTransform.localRotation * Quaternion.AngleAxis(90f, Vector3.forward);
 		StartCoroutine(RiseUpAndMoveToPreist());
 	}
 

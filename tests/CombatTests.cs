@@ -336,11 +336,17 @@ public class OverclockTests
 		{
 			Health near = Still(new Vector3(3, 0, 0)).GetComponent<Health>();
 			Health far = Still(new Vector3(0, 0, -25)).GetComponent<Health>();
+			// Beyond the reach of rank 0, the player's rank.
+			Health beyond = Still(new Vector3(-10, 0, 0)).GetComponent<Health>();
 			TestGame.Player.overclockScript.Activate();
 			game.Wait(1.5f);
 			Assert.NotNull(near.GetComponentInChildren<ChainLightningDoT>());
 			Assert.True(near.currentHealth < near.maxHealth);
 			Assert.Equal(far.maxHealth, far.currentHealth);
+			Assert.Equal(beyond.maxHealth, beyond.currentHealth);
+			Assert.True(TestGame.Player.GetComponent<Health>().invincible);
+			game.Wait(7);
+			Assert.False(TestGame.Player.GetComponent<Health>().invincible);
 		}
 	}
 
@@ -361,6 +367,52 @@ public class OverclockTests
 			game.Wait(10);
 			Assert.True(enemy == null);
 			Assert.False(player.overclockScript.isEnabled);
+		}
+	}
+
+	[Fact]
+	public void J22_ThePriestRegainsHealthAgainOnALaterActivation()
+	{
+		using (TestGame game = As(Characters.TripleA))
+		{
+			Player player = TestGame.Player;
+			Health health = player.GetComponent<Health>();
+			game.Wait(0.2f);
+			player.overclockScript.level = 2;
+			for (int round = 0; round < 2; round++)
+			{
+				health.currentHealth = 1;
+				Still(new Vector3(3, 0, 0));
+				player.overclockScript.Activate();
+				game.Wait(9.5f);
+				Assert.Equal(1 + health.maxHealth / 3, health.currentHealth, 3);
+			}
+		}
+	}
+
+	[Fact]
+	public void J22_AChipWithNoOneElseToTurnOnOrNoTargetLeftLetsGo()
+	{
+		using (TestGame game = As(Characters.Bolts))
+		{
+			GameObject alone = Still(new Vector3(0, 0, 4));
+			DamageBox weapon = alone.GetComponent<Enemy>().weaponObject.GetComponent<DamageBox>();
+			float power = weapon.damagePower;
+			TestGame.Player.overclockScript.Activate();
+			game.Wait(2.5f);
+			Assert.Empty(Object.FindObjectsOfType<MindControlChip>());
+			Assert.Equal("Player", weapon.layers[0]);
+			Assert.Equal(power, weapon.damagePower);
+
+			alone.GetComponent<Health>().TakeDamage(100);
+			GameObject target = Still(new Vector3(0, 0, 12));
+			TestGame.Player.overclockScript.Activate();
+			game.Wait(1.55f);
+			Assert.NotEmpty(Object.FindObjectsOfType<MindControlChip>());
+			Object.Destroy(target);
+			game.Wait(1);
+			Assert.Empty(Object.FindObjectsOfType<MindControlChip>());
+			Assert.Empty(Engine.Errors);
 		}
 	}
 

@@ -138,6 +138,22 @@ public class RunTests
 		}
 	}
 
+	[Fact]
+	public void J16_CirclingTheRightStickOnAGamepadFiresTheAreaAttack()
+	{
+		using (TestGame game = TestGame.Arena())
+		{
+			for (int i = 0; i < 30; i++)
+			{
+				float angle = i * Mathf.PI / 6;
+				Input.SetAxis("JoystickRightY", Mathf.Cos(angle));
+				Input.SetAxis("JoystickRightX", -Mathf.Sin(angle));
+				Engine.Frame();
+			}
+			Assert.True(TestGame.Player.GetComponent<Animator>().GetBool("heavyAttacking"));
+		}
+	}
+
 	[Theory]
 	[InlineData(Weapons.Americannon, 10)]
 	[InlineData(Weapons.HandCatapult, 15)]
