@@ -51,6 +51,8 @@ public class PathfindingManager : MonoBehaviour
             if (distanceWithConnections < node.connectedNodes[i].distFromSource) {
                 node.connectedNodes[i].distFromSource = distanceWithConnections;
                 node.connectedNodes[i].previousNode = node;
+                // Its neighbours were searched with the longer distance: search them again.
+                node.connectedNodes[i].nodesWhichVisited.Remove(node);
             }
             if (!node.connectedNodes[i].nodesWhichVisited.Contains(node)) {
                 node.connectedNodes[i].nodesWhichVisited.Add(node);

@@ -89,9 +89,9 @@ public class RADIndicator : MonoBehaviour {
 
         if (scrnPos.z < 0)
         {
-            // Negating makes z positive and mirrors x and y through the screen origin before the
-            // centre is subtracted.
-            scrnPos *= -1;
+            // Behind the camera the projection comes out mirrored: mirror x and y back through
+            // the screen centre, and make z positive.
+            scrnPos = new Vector3(Screen.width - scrnPos.x, Screen.height - scrnPos.y, -scrnPos.z);
         }
 
        Vector3 v3Center = new Vector3(Screen.width, Screen.height, 0.0f) / 2.0f;

@@ -33,7 +33,7 @@ public class RangedAI : EnemyAI
 
     void LateUpdate()
     {
-        if(isPathFinding) {
+        if(isPathFinding || target == null) {
             return;
         }
 

@@ -295,7 +295,7 @@ public class WaveController : MonoBehaviour {
 			
 			Invoke("NextWave", 5);
 			
-			if (numDeathsInWave == 0 && (currentWaveSet*currentWave+11) % 10 != 0) {
+			if (numDeathsInWave == 0 && (currentWave+11) % 10 != 0) {
 				var bonus = 100 * Globals.dickBox.currentMultiplier;
 				
 				Globals.dickBox.player.GetComponent<Player>().bonusGold += bonus;
@@ -335,11 +335,11 @@ public class WaveController : MonoBehaviour {
 				numDeathsInWave = 0;
 			} else {
 				Globals.dickBox.currentMultiplier++;
-				SaveDataManager.saveData.session.multiplier = Globals.dickBox.currentMultiplier;
 				
 				if (Globals.dickBox.currentMultiplier > 10) {
 					Globals.dickBox.currentMultiplier = 10;
 				}
+				SaveDataManager.saveData.session.multiplier = Globals.dickBox.currentMultiplier;
 			}
 			
 			currentWave++;
@@ -375,13 +375,13 @@ public class WaveController : MonoBehaviour {
 
 	void ShowVictoryScreen() {
 		Globals.dickBox.currentMultiplier++;
-		SaveDataManager.saveData.session.multiplier = Globals.dickBox.currentMultiplier;
 		
 		if (Globals.dickBox.currentMultiplier > 10) {
 			Globals.dickBox.currentMultiplier = 10;
 		}
+		SaveDataManager.saveData.session.multiplier = Globals.dickBox.currentMultiplier;
 		
-		if ((currentWaveSet*currentWave+11) % 10 == 0 && numDeathsInVillage == 0) {
+		if ((currentWave+11) % 10 == 0 && numDeathsInVillage == 0) {
 			var bonus = 1000 * Globals.dickBox.currentMultiplier;
 
 			Globals.dickBox.player.GetComponent<Player>().bonusGold += bonus;
@@ -413,13 +413,14 @@ public class WaveController : MonoBehaviour {
 	void LoadNextLevel() {
 		Debug.Log("Showing Next Level");
 		
-		Application.LoadLevel(Application.loadedLevel);
 		if (Application.loadedLevelName == "CourtyardRedux") {
 			Application.LoadLevel("MountainRedux");
 		} else if (Application.loadedLevelName == "MountainRedux") {
 			Application.LoadLevel("FallsRedux");
 		} else if (Application.loadedLevelName == "FallsRedux"){
 			Application.LoadLevel("CourtyardRedux");
+		} else {
+			Application.LoadLevel(Application.loadedLevel);
 		}
 	}
 	

@@ -74,6 +74,26 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void J18_TheLastWaveOfAVillagePaysNoWaveBonusInALaterWaveSet()
+	{
+		using (TestGame game = TestGame.Arena(false))
+		{
+			Waves.SetCurrentWaveSet(2);
+			Waves.currentWave = Waves.waves.Count - 1;
+			Wave last = Waves.waves[Waves.currentWave];
+			for (int i = 0; i < 600 && (last.spawnedThreat < last.totalWaveThreat || last.onScreenThreat > 0); i++)
+			{
+				game.Wait(0.1f);
+				foreach (GameObject enemy in Waves.enemyList.ToArray())
+					enemy.GetComponent<Health>().TakeDamage(100);
+			}
+			game.Wait(2.1f);
+			Assert.Equal(0, last.onScreenThreat);
+			Assert.Equal(0, TestGame.Player.bonusGold);
+		}
+	}
+
+	[Fact]
 	public void J18_TheMultiplierRisesForAWaveWithoutDeathsStopsAtTenAndResetsOnADeath()
 	{
 		using (TestGame game = TestGame.Arena(true, save => save.hacks.Find(h => h.hack == Hacks.InstaDeath).active = true))
@@ -140,7 +160,13 @@ public class EnemyKindTests
 		{
 			GameObject goblin = Spawn("Goblin", new Vector3(5, 0, -5));
 			game.Wait(5.1f);
-			Assert.Contains(GameObject.FindGameObjectsWithTag("Spots"), s => Vector3.Distance(s.transform.position, goblin.transform.position) < 0.01f);
+			GameObject[] spots = GameObject.FindGameObjectsWithTag("Spots");
+			Assert.Contains(spots, s => Vector3.Distance(s.transform.position, goblin.transform.position) < 0.01f);
+			// Every spot is taken in time, the last one too.
+			bool last = false;
+			for (int i = 0; i < 40; i++, goblin.SendMessage("Teleport"))
+				last |= goblin.transform.position == spots[spots.Length - 1].transform.position;
+			Assert.True(last);
 			GameObject slime = Spawn("Slime", new Vector3(-5, 0, -5));
 			game.Wait(0.1f);
 			slime.GetComponent<Health>().TakeDamage(100);
@@ -220,6 +246,11 @@ public class BossAndPickupTests
 			Assert.NotNull(rad);
 			Assert.Same(rad.gameObject, Object.FindObjectOfType<RADIndicator>().goTarget);
 			Assert.Contains(Globals.dickBox.radSpawner.GetComponent<RADSpawner>().radSpawnLocs, l => Vector3.Distance(l.transform.position, rad.transform.position) < 3.5f);
+			// Behind the camera and to its right, the arrow stands on the right of the screen.
+			Transform cam = Camera.main.transform;
+			rad.transform.position = cam.position - cam.forward * 5 + cam.right * 8;
+			game.Wait(0.02f);
+			Assert.True(Object.FindObjectOfType<RADIndicator>().transform.localPosition.x > 0);
 		}
 	}
 

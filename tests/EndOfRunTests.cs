@@ -67,12 +67,15 @@ public class EndOfRunTests
 		}
 	}
 
-	[Fact]
-	public void J24_AfterTheKnightDiesTheVictoryScreenBanksTheRunAndTheNextLevelLoads()
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void J24_AfterTheKnightDiesTheVictoryScreenBanksTheRunAndTheNextLevelLoads(int waveSet)
 	{
 		using (TestGame game = TestGame.Arena())
 		{
 			WaveController waves = TestGame.Waves;
+			waves.SetCurrentWaveSet(waveSet);
 			Player player = TestGame.Player;
 			waves.currentWave = waves.waves.Count - 1;
 			waves.totalKills = 42;
@@ -89,14 +92,14 @@ public class EndOfRunTests
 			Assert.Equal(bank + earned, TestGame.Gold);
 			Assert.Equal(3, Soomla.Store.StoreInventory.GetItemBalance("KS_Coolant"));
 			Assert.Equal(earned.ToString("D7") + "G", TestGame.Text("GoldEarned"));
-			Assert.Equal("9", TestGame.Text("WavesCompleted"));
+			Assert.Equal((9 + (waveSet - 1) * 10).ToString(), TestGame.Text("WavesCompleted"));
 			Assert.Equal("42", TestGame.Text("EnemiesVanquished"));
-			Assert.Equal("0", TestGame.Text("VillagesLiberated"));
+			Assert.Equal((waveSet - 1).ToString(), TestGame.Text("VillagesLiberated"));
 			Assert.Equal("2000", TestGame.Text("SurvivalBonus"));
 			game.Wait(4.1f);
 			Assert.Equal("MountainRedux", Application.loadedLevelName);
 			Assert.True(Save.levels[1].unlocked);
-			Assert.Equal(2, Save.session.currentWave);
+			Assert.Equal(waveSet + 1, Save.session.currentWave);
 		}
 	}
 

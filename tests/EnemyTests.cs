@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,36 @@ public class EnemyTests
 			}
 			Assert.True(closest < 2);
 			Assert.True(player.currentHealth < player.maxHealth);
+		}
+	}
+
+	// S to A is short but A to C long; B, found second, is the short way on to C and E. F offers E
+	// at a length between the old way through C and the true one.
+	[Fact]
+	public void APathTakesTheShortestWayEvenWhenAShorterWayToANodeIsFoundLate()
+	{
+		using (TestGame game = new TestGame())
+		{
+			PathfindingManager manager = new GameObject("Nodes").AddComponent<PathfindingManager>();
+			manager.nodeMesh = new List<PathfindingNode>();
+			foreach (string name in new[] { "S", "A", "B", "C", "D", "F", "E" })
+			{
+				PathfindingNode node = new GameObject(name).AddComponent<PathfindingNode>();
+				node.transform.position = new Vector3(manager.nodeMesh.Count * 10, 0, 0);
+				node.connectedNodes = new List<PathfindingNode>();
+				node.distToNodes = new List<float>();
+				manager.nodeMesh.Add(node);
+			}
+			manager.numNodes = manager.nodeMesh.Count;
+			System.Action<int, int, float> link = (from, to, length) =>
+			{
+				manager.nodeMesh[from].connectedNodes.Add(manager.nodeMesh[to]);
+				manager.nodeMesh[from].distToNodes.Add(length);
+				manager.nodeMesh[from].numConnections++;
+			};
+			link(0, 1, 1); link(0, 2, 1); link(1, 3, 10); link(2, 3, 1); link(2, 5, 1); link(3, 4, 1); link(4, 6, 1); link(5, 6, 10);
+			List<PathfindingNode> path = manager.FindPath(Vector3.zero, new Vector3(60, 0, 0));
+			Assert.Equal("SBCDE", string.Concat(path.ConvertAll(n => n.name)));
 		}
 	}
 
