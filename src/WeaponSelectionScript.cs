@@ -113,8 +113,8 @@ public class WeaponSelectionScript : MonoBehaviour {
     /// </summary>
     void OnClick() {
         if (name == "CatapultJr") {
-            // A tap while it is not in front: the other eight weapons are put back at rest before this one moves
-            // forward, so whichever weapon was in front before is pushed back.
+            // A tap while it is not in front: the other eight weapons are put back at rest before
+            // this one moves forward, so whichever weapon was in front before is pushed back.
             if (flag1 == 0 || transform.localPosition != weapon_pos) {
                 flag1 = 1;
                 magicstick.transform.localPosition = magicStick_pos;
