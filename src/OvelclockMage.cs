@@ -162,7 +162,6 @@ public class OvelclockMage : Overclock
 		chainLightningFinished = true;
 		isEnabled = false;
 		GetComponent<Animator>().SetBool("chainLightningFinished", chainLightningFinished);
-		ControUltraCircuitFX(false);
 		ResetOverclockMeter();
 	}
 
