@@ -58,6 +58,11 @@ public class HackButtonScript : MonoBehaviour {
 		toggleHack();
 	}
 
+	// Big Head, Cat Mode and Gulliver each block Ghost Mode; it is free only when none is on.
+	bool ghostModeUnblocked() {
+		return PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
+	}
+
 	void toggleHack() {
 
 
@@ -247,7 +252,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = ghostModeUnblocked();
 
 			}
 
@@ -309,7 +314,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = ghostModeUnblocked();
 
 			}
 
@@ -336,7 +341,7 @@ public class HackButtonScript : MonoBehaviour {
 
 				ghostMode.GetComponent<UILabel>().alpha = ghostMode.GetComponent<UILabel>().alpha * 2;
 				ghostMode.GetComponentInChildren<UISprite>().alpha = ghostMode.GetComponentInChildren<UISprite>().alpha * 2;
-				ghostMode.GetComponentInChildren<BoxCollider>().enabled = PlayerPrefs.GetInt("BigHead") + PlayerPrefs.GetInt("CatMode") + PlayerPrefs.GetInt("GulliverMode") == 0;
+				ghostMode.GetComponentInChildren<BoxCollider>().enabled = ghostModeUnblocked();
 
 				bigHead.GetComponent<UILabel>().alpha = bigHead.GetComponent<UILabel>().alpha * 2;
 				bigHead.GetComponentInChildren<UISprite>().alpha = bigHead.GetComponentInChildren<UISprite>().alpha * 2;

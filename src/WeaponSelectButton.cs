@@ -77,7 +77,8 @@ public class WeaponSelectButton : MonoBehaviour {
 			weaponSelect.openWeaponSelector();
 			break;
 		case "UpgradeButton":
-			if (weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0] < 3 && weaponSelect.weaponUpgradeCosts[weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0] + 1] <= PlayerPrefs.GetInt("bankGold", 0))
+			int level = weaponSelect.dataManager.retrieveWeapon(weaponSelect.selectedWeapon.name)[0];
+			if (level < 3 && weaponSelect.weaponUpgradeCosts[level + 1] <= PlayerPrefs.GetInt("bankGold", 0))
 			{
 				confirmDialogueMenu.SetActive(true);
 			}
