@@ -55,33 +55,33 @@ public class ButtonScript_General : MonoBehaviour {
 
         soundManager.playSound(sound);
         var zoomTime = 0f;
-		if(name == String.Format("Start") ){
+		if(name == "Start"){
 			menuCamera.animation["Title-Characters"].speed = 1f;
 			menuCamera.animation["Title-Characters"].time = 0f;
 			menuCamera.animation.CrossFade("Title-Characters");
             zoomTime = 1.5f;
 			menuLocation.selectedMenu = MenuLocation.menuType.characters;
-		}else if(name == String.Format("Options") ){
+		}else if(name == "Options"){
 			menuCamera.animation["Title-Options"].speed = 1f;
 			menuCamera.animation["Title-Options"].time = 0f;
 			menuCamera.animation.CrossFade("Title-Options");
             zoomTime = 0.66f;
 			menuLocation.selectedMenu = MenuLocation.menuType.options;
-        }else if(name == String.Format("Credits") ){
+        }else if(name == "Credits"){
 			buttons.SetActive(false);     
 			credits_screen.SetActive(true);
 			menuLocation.selectedMenu = MenuLocation.menuType.credits;  
-		}else if(name == String.Format("HackButton") ){
+		}else if(name == "HackButton"){
 			menuCamera.animation["Characters-Hacks"].speed = 1f;
 			menuCamera.animation["Characters-Hacks"].time = 0f;
 			menuCamera.animation.CrossFade("Characters-Hacks");
 			menuLocation.selectedMenu = MenuLocation.menuType.hacks;
-		}else if(name == String.Format("ArmoryButton") ){
+		}else if(name == "ArmoryButton"){
 			menuCamera.animation["Characters-Armory"].speed = 1f;
 			menuCamera.animation["Characters-Armory"].time = 0f;
 			menuCamera.animation.CrossFade("Characters-Armory");
 			menuLocation.selectedMenu = MenuLocation.menuType.armory;
-		}else if(name == String.Format("BackArrow") ){
+		}else if(name == "BackArrow"){
 			if(menuLocation.selectedMenu == MenuLocation.menuType.options){
 				menuCamera.animation["Title-Options"].speed = -0.75f;
 				menuCamera.animation["Title-Options"].time = menuCamera.animation["Title-Options"].length;
@@ -122,7 +122,7 @@ public class ButtonScript_General : MonoBehaviour {
                 levelSelectMenu.SetActive(false);
 			}
 		}
-		if(name == String.Format("Confirm")){
+		if(name == "Confirm"){
             if (confirmDialogue.coolant)
             {
                 audioObj.clip = coolantSound;
@@ -143,10 +143,10 @@ public class ButtonScript_General : MonoBehaviour {
             }
 		    transform.parent.gameObject.SetActive(false);
 		}
-		if(name == String.Format("Cancel")){
+		if(name == "Cancel"){
 			transform.parent.gameObject.SetActive(false);
 		}
-		if(name == String.Format("Handedness")){
+		if(name == "Handedness"){
 			if(PlayerPrefs.GetInt("handedness")==0){
 				PlayerPrefs.SetInt("handedness",1);
 				gameObject.GetComponent<UISprite>().spriteName="Handed_L";
@@ -155,7 +155,7 @@ public class ButtonScript_General : MonoBehaviour {
 				gameObject.GetComponent<UISprite>().spriteName="Handed_R";
 			}
 		}
-        if (name == String.Format("LevelSelect"))
+        if (name == "LevelSelect")
         {
             switch (menuLocation.selectedCharacter)
             {
@@ -181,7 +181,7 @@ public class ButtonScript_General : MonoBehaviour {
             levelSelectMenu.SetActive(true);
 
         }
-		if(name == String.Format("ToBattle")){
+		if(name == "ToBattle"){
             hud.SetActive(false);
             menuCamera.animation.CrossFade("Characters-Game");
             Invoke("startGame", 5.5F);

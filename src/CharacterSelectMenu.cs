@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -50,17 +49,17 @@ public class CharacterSelectMenu : MonoBehaviour
         switch (stat)
         {
             case "AttackBar":
-                choice = String.Format("_attackStrength");
+                choice = "_attackStrength";
                 break;
             case "DefenseBar":
-                choice = String.Format("_defenseScore");
+                choice = "_defenseScore";
                 break;
             case "OverclockBar":
-                choice = String.Format("_overClock");
+                choice = "_overClock";
                 coolant = 1;
                 break;
             case "AOEBar":
-                choice = String.Format("_AOE");
+                choice = "_AOE";
                 break;
         }
 

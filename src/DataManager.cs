@@ -40,11 +40,11 @@ public class DataManager : MonoBehaviour {
 			if(weaponName == data.stats.name.ToString()){
 				if(stats[0] == -1){
 					stats[1] = (int)data.stats.attackValues[0];
-					stats[2] = (int)(data.stats.speedValues[0] * (float)10);
+					stats[2] = (int)(data.stats.speedValues[0] * 10f);
 				}
 				else{
 			   		stats[1] = (int)data.stats.attackValues[stats[0]];
-			   		stats[2] = (int)(data.stats.speedValues[stats[0]] * (float)10);
+			   		stats[2] = (int)(data.stats.speedValues[stats[0]] * 10f);
 				}
 			}
 

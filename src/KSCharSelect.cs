@@ -144,9 +144,6 @@ public class KSCharSelect : KSMenu {
 
 		UpdateMenuFields();
 		
-		CharacterStats reference = SaveDataManager.saveData.characters.Find(delegate(CharacterStats character ) { return character.name == selectedCharacter; });
-		reference = stats;
-		
 		SaveDataManager.SaveData();
 	}
 	

@@ -101,9 +101,6 @@ public class KSWeapons : KSMenu {
 			
 			UpdateMenuFields();
 			achievementChecker.CheckWeaponACH(currentWeapon);
-			WeaponStats reference = SaveDataManager.saveData.weapons.Find(delegate(WeaponStats weapon ) { return weapon.name == currentWeapon; });
-			reference = stats;
-			
 			
 			SaveDataManager.SaveData();
 		}

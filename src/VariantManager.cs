@@ -578,7 +578,7 @@ public class VariantManager : MonoBehaviour
 		{
 			GameObject[] allGameObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
 		
-			foreach(GameObject goer in allGameObjects as GameObject[])
+			foreach(GameObject goer in allGameObjects)
 			{
 				if(goer.GetComponent<Renderer>() != null && goer.GetComponent<Renderer>().material != null)
 				{
@@ -607,12 +607,12 @@ public class VariantManager : MonoBehaviour
 			Vector3 pos = new Vector3(Toolbox.Instance.player.transform.position.x, Toolbox.Instance.player.transform.position.y + 3.0f, Toolbox.Instance.player.transform.position.z);
 			// The flare is spawned 3 units above the player. The clone is then found by its name
 			// and, if it exists, parented to the player so it follows them.
-			GameObject flare2 = Instantiate(flare, pos, Toolbox.Instance.player.transform.rotation) as GameObject;
-			flare2 = (GameObject.Find("AbramsLensFlare(Clone)"));
+			GameObject spawnedFlare = Instantiate(flare, pos, Toolbox.Instance.player.transform.rotation) as GameObject;
+			spawnedFlare = GameObject.Find("AbramsLensFlare(Clone)");
 	
-			if(flare2 != null)
+			if(spawnedFlare != null)
 			{
-				flare2.transform.parent = Toolbox.Instance.player.transform;
+				spawnedFlare.transform.parent = Toolbox.Instance.player.transform;
 			}
 		}
 	}

@@ -12,9 +12,9 @@ namespace Soomla.Store {
 public class KS_SoomlaEvents {
 
 	public KS_SoomlaEvents () {
-		StoreEvents.OnMarketPurchase += new System.Action<PurchasableVirtualItem, string, Dictionary<string, string>>(onMarketPurchase);
-		StoreEvents.OnCurrencyBalanceChanged += new System.Action<VirtualCurrency, int, int>(onCurrencyBalanceChanged);
-		StoreEvents.OnGoodBalanceChanged += new System.Action<VirtualGood, int, int>(onGoodBalanceChanged);
+		StoreEvents.OnMarketPurchase += onMarketPurchase;
+		StoreEvents.OnCurrencyBalanceChanged += onCurrencyBalanceChanged;
+		StoreEvents.OnGoodBalanceChanged += onGoodBalanceChanged;
 	}
 	
 	public void onMarketPurchase (PurchasableVirtualItem pvi, string payload, Dictionary<string, string> extra) {
