@@ -197,9 +197,9 @@ public class HacksManager : MonoBehaviour
 		if ( abramsModeActivated == true )
 		{
 			Component[] attachedFlares = Globals.dickBox.player.GetComponentsInChildren(typeof(LensFlare));
-			foreach( LensFlare renderer in attachedFlares)
+			foreach( LensFlare attachedFlare in attachedFlares)
 			{
-				renderer.enabled = false;
+				attachedFlare.enabled = false;
 			}
 		}
 		if ( doubleTimeActivated == true || slowMotionActivated == true )
@@ -478,9 +478,9 @@ public class HacksManager : MonoBehaviour
 		// player has none.
 		if(attachedFlares.Length > 0)
 		{
-			foreach( LensFlare renderer in attachedFlares)
+			foreach( LensFlare attachedFlare in attachedFlares)
 			{
-				renderer.enabled = true;
+				attachedFlare.enabled = true;
 			}
 		}
 		else
@@ -488,11 +488,11 @@ public class HacksManager : MonoBehaviour
 			// Spawned 3 units above the player with the player's rotation. It is then looked up by
 			// its clone name and parented to the player so it moves with them.
 			Vector3 lensFlarePos = new Vector3(Globals.dickBox.player.transform.position.x, Globals.dickBox.player.transform.position.y + 3.0f, Globals.dickBox.player.transform.position.z);
-			GameObject appedLensFlare = Instantiate(flare, lensFlarePos, Globals.dickBox.player.transform.rotation) as GameObject;
-			appedLensFlare = GameObject.Find("AbramsLensFlare(Clone)");
-			if( appedLensFlare != null)
+			GameObject spawnedFlare = Instantiate(flare, lensFlarePos, Globals.dickBox.player.transform.rotation) as GameObject;
+			spawnedFlare = GameObject.Find("AbramsLensFlare(Clone)");
+			if( spawnedFlare != null)
 			{
-				appedLensFlare.transform.parent = Globals.dickBox.player.transform;
+				spawnedFlare.transform.parent = Globals.dickBox.player.transform;
 			}
 		}		
 	}

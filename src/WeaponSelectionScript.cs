@@ -11,20 +11,18 @@ using UnityEngine;
 
 public class WeaponSelectionScript : MonoBehaviour {
     /// <summary>
-    /// Toggle state for the weapon branches, with 0 meaning at rest and 1 meaning brought forward.
-    /// flag1 belongs to CatapultJr, flag2 to A.R.M, and then come BattleAxe, FlabbyBass,
-    /// HandCannon, MagicStick, JavelinBow, LongSword and YeOldBallAndChain in order. Each instance
-    /// matches only one name, so it only ever changes one of these.
+    /// Toggle state of each weapon, with 0 meaning at rest and 1 meaning brought forward. Each
+    /// instance matches only one name, so it only ever changes one of these.
     /// </summary>
-    private int flag1;
-    private int flag2;
-    private int flag3;
-    private int flag4;
-    private int flag5;
-    private int flag6;
-    private int flag7;
-    private int flag8;
-    private int flag9;
+    private int catapult_forward;
+    private int arm_forward;
+    private int battleaxe_forward;
+    private int flabbybass_forward;
+    private int handcannon_forward;
+    private int magicStick_forward;
+    private int javelinbow_forward;
+    private int longsword_forward;
+    private int ballchain_forward;
     private int flag10;
     /// <summary>
     /// Front display spot in the parent's local space. weapon_pos2 is the same spot 0.22 lower on y
@@ -76,15 +74,15 @@ public class WeaponSelectionScript : MonoBehaviour {
     /// weapon takes its forward branch.
     /// </summary>
     void Start () {
-        flag1 = 0;
-        flag2 = 0;
-        flag3 = 0;
-        flag4 = 0;
-        flag5 = 0;
-        flag6 = 0;
-        flag7 = 0;
-        flag8 = 0;
-        flag9 = 0;
+        catapult_forward = 0;
+        arm_forward = 0;
+        battleaxe_forward = 0;
+        flabbybass_forward = 0;
+        handcannon_forward = 0;
+        magicStick_forward = 0;
+        javelinbow_forward = 0;
+        longsword_forward = 0;
+        ballchain_forward = 0;
         flag10 = 0;
         // weapon_pos and weapon_pos2 share x and z and differ only in y, so both front spots sit
         // at the same depth.
@@ -115,8 +113,8 @@ public class WeaponSelectionScript : MonoBehaviour {
         if (name == "CatapultJr") {
             // A tap while it is not in front: the other eight weapons are put back at rest before
             // this one moves forward, so whichever weapon was in front before is pushed back.
-            if (flag1 == 0 || transform.localPosition != weapon_pos) {
-                flag1 = 1;
+            if (catapult_forward == 0 || transform.localPosition != weapon_pos) {
+                catapult_forward = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -135,17 +133,17 @@ public class WeaponSelectionScript : MonoBehaviour {
                 // 7 and A.R.M 8, and Primary or Secondary copies whichever one was written last.
                 PlayerPrefs.SetInt("selectedW", 4);
             }
-            else if (flag1 == 1) {
+            else if (catapult_forward == 1) {
                 // Second tap: only this weapon returns to its rest spot. The labels, fullMenu and
                 // selectedW keep the values from the first tap, so Primary or Secondary would
                 // still equip it.
-                flag1 = 0;
+                catapult_forward = 0;
                 transform.localPosition = catapult_pos;
             }
         }
         if (name == "A.R.M") {
-            if (flag2 == 0 || transform.localPosition != weapon_pos2) {
-                flag2 = 1;
+            if (arm_forward == 0 || transform.localPosition != weapon_pos2) {
+                arm_forward = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
                 flabbybass.transform.localPosition = flabbybass_pos;
@@ -161,14 +159,14 @@ public class WeaponSelectionScript : MonoBehaviour {
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 8);
             }
-            else if (flag2 == 1) {
-                flag2 = 0;
+            else if (arm_forward == 1) {
+                arm_forward = 0;
                 transform.localPosition = arm_pos;
             }
         }
         if (name == "BattleAxe") {
-            if (flag3 == 0 || transform.localPosition != weapon_pos) {
-                flag3 = 1;
+            if (battleaxe_forward == 0 || transform.localPosition != weapon_pos) {
+                battleaxe_forward = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 flabbybass.transform.localPosition = flabbybass_pos;
@@ -183,13 +181,13 @@ public class WeaponSelectionScript : MonoBehaviour {
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 1);
             }
-            else if (flag3 == 1) {
-                flag3 = 0;
+            else if (battleaxe_forward == 1) {
+                battleaxe_forward = 0;
                 transform.localPosition = battleaxe_pos;
             }
         }
         if (name == "FlabbyBass") {
-            if (flag4 == 0 || transform.localPosition != weapon_pos) {
+            if (flabbybass_forward == 0 || transform.localPosition != weapon_pos) {
                 // Here the flag is set after the other weapons are moved, unlike in CatapultJr.
                 // Nothing in between reads it, so the order has no effect.
                 magicstick.transform.localPosition = magicStick_pos;
@@ -200,20 +198,20 @@ public class WeaponSelectionScript : MonoBehaviour {
                 longsword.transform.localPosition = longsword_pos;
                 ballchain.transform.localPosition = ballchain_pos;
                 catapult.transform.localPosition = catapult_pos;
-                flag4 = 1;
+                flabbybass_forward = 1;
                 transform.localPosition = weapon_pos;
                 weaponMenu.GetComponent<UILabel>().text = "FlabbyBass";
                 heading.GetComponent<UILabel>().text = "Just for the halibut                     ";
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 2);
             }
-            else if (flag4 == 1) {
-                flag4 = 0;
+            else if (flabbybass_forward == 1) {
+                flabbybass_forward = 0;
                 transform.localPosition = flabbybass_pos;
             }
         }
         if (name == "HandCannon") {
-            if (flag5 == 0 || transform.localPosition != weapon_pos) {
+            if (handcannon_forward == 0 || transform.localPosition != weapon_pos) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -222,20 +220,20 @@ public class WeaponSelectionScript : MonoBehaviour {
                 longsword.transform.localPosition = longsword_pos;
                 ballchain.transform.localPosition = ballchain_pos;
                 catapult.transform.localPosition = catapult_pos;
-                flag5 = 1;
+                handcannon_forward = 1;
                 transform.localPosition = weapon_pos;
                 weaponMenu.GetComponent<UILabel>().text = "HandCannon";
                 heading.GetComponent<UILabel>().text = "Light fuse, run away!";
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 3);
             }
-            else if (flag5 == 1) {
-                flag5 = 0;
+            else if (handcannon_forward == 1) {
+                handcannon_forward = 0;
                 transform.localPosition = handcannon_pos;
             }
         }
         if (name == "MagicStick") {
-            if (flag6 == 0 || transform.localPosition != weapon_pos) {
+            if (magicStick_forward == 0 || transform.localPosition != weapon_pos) {
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
                 flabbybass.transform.localPosition = flabbybass_pos;
@@ -244,20 +242,20 @@ public class WeaponSelectionScript : MonoBehaviour {
                 longsword.transform.localPosition = longsword_pos;
                 ballchain.transform.localPosition = ballchain_pos;
                 catapult.transform.localPosition = catapult_pos;
-                flag6 = 1;
+                magicStick_forward = 1;
                 transform.localPosition = weapon_pos;
                 weaponMenu.GetComponent<UILabel>().text = "MagicStick";
                 heading.GetComponent<UILabel>().text = "Get your fairy on!                               ";
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 6);
             }
-            else if (flag6 == 1) {
-                flag6 = 0;
+            else if (magicStick_forward == 1) {
+                magicStick_forward = 0;
                 transform.localPosition = magicStick_pos;
             }
         }
         if (name == "JavelinBow") {
-            if (flag7 == 0 || transform.localPosition != weapon_pos) {
+            if (javelinbow_forward == 0 || transform.localPosition != weapon_pos) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -266,21 +264,21 @@ public class WeaponSelectionScript : MonoBehaviour {
                 longsword.transform.localPosition = longsword_pos;
                 ballchain.transform.localPosition = ballchain_pos;
                 catapult.transform.localPosition = catapult_pos;
-                flag7 = 1;
+                javelinbow_forward = 1;
                 transform.localPosition = weapon_pos;
                 weaponMenu.GetComponent<UILabel>().text = "JavelinBow";
                 heading.GetComponent<UILabel>().text = "The crossbow of your dreams equipped with massive extra pointy javelins";
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 7);
             }
-            else if (flag7 == 1) {
-                flag7 = 0;
+            else if (javelinbow_forward == 1) {
+                javelinbow_forward = 0;
                 transform.localPosition = javelinbow_pos;
             }
         }
         if (name == "LongSword") {
-            if (flag8 == 0 || transform.localPosition != weapon_pos) {
-                flag8 = 1;
+            if (longsword_forward == 0 || transform.localPosition != weapon_pos) {
+                longsword_forward = 1;
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -295,13 +293,13 @@ public class WeaponSelectionScript : MonoBehaviour {
                 fullMenu.SetActive(true);
                 PlayerPrefs.SetInt("selectedW", 5);
             }
-            else if (flag8 == 1) {
-                flag8 = 0;
+            else if (longsword_forward == 1) {
+                longsword_forward = 0;
                 transform.localPosition = longsword_pos;
             }
         }
         if (name == "YeOldBallAndChain") {
-            if (flag9 == 0 || transform.localPosition != weapon_pos2) {
+            if (ballchain_forward == 0 || transform.localPosition != weapon_pos2) {
                 magicstick.transform.localPosition = magicStick_pos;
                 arm.transform.localPosition = arm_pos;
                 battleaxe.transform.localPosition = battleaxe_pos;
@@ -310,7 +308,7 @@ public class WeaponSelectionScript : MonoBehaviour {
                 javelinbow.transform.localPosition = javelinbow_pos;
                 longsword.transform.localPosition = longsword_pos;
                 catapult.transform.localPosition = catapult_pos;
-                flag9 = 1;
+                ballchain_forward = 1;
                 // The ball and chain also uses the lower front spot weapon_pos2.
                 transform.localPosition = weapon_pos2;
                 weaponMenu.GetComponent<UILabel>().text = "YeOldBallandChain";
@@ -321,8 +319,8 @@ public class WeaponSelectionScript : MonoBehaviour {
                 // choosing the ball and chain.
                 PlayerPrefs.SetInt("selectedW", 0);
             }
-            else if (flag9 == 1) {
-                flag9 = 0;
+            else if (ballchain_forward == 1) {
+                ballchain_forward = 0;
                 transform.localPosition = ballchain_pos;
             }
         }

@@ -83,10 +83,10 @@ public class KS_SoomlaWindow : MonoBehaviour
 	
 	// UPDATE GOODS
 	public static void UpdateGoods() {
-		int swordTest = StoreInventory.GetItemBalance("largeSack_Item_ID");
+		int largeSacks = StoreInventory.GetItemBalance("largeSack_Item_ID");
 		int maxCharacter = StoreInventory.GetItemBalance("characterMax_Item_ID");
 		int maxAllCharacters = StoreInventory.GetItemBalance("allCharacterMax_Item_ID");
-		if (swordTest > 0) {
+		if (largeSacks > 0) {
 			StoreInventory.TakeItem("largeSack_Item_ID", 1);
 			StoreInventory.GiveItem(KS_SoomlaAssets.KS_Gold_ITEM_ID, 250000);
 			StoreInventory.GiveItem (KS_SoomlaAssets.KS_Coolant_ITEM_ID, 10);
