@@ -35,7 +35,7 @@ public class CircleRenderer : MonoBehaviour {
 		{
 			// Each point's angle comes from Map.map over the index range 0 to numSegments - 1.
 			// With a single segment, that range has zero width.
-			float currentAngle = Map.map((float)i, 0, (float)(numSegments - 1), displayedStartAngle, displayedEndAngle);
+			float currentAngle = Map.map(i, 0, numSegments - 1, displayedStartAngle, displayedEndAngle);
 			// Angles are in degrees and converted to radians. Cosine sets the X offset and sine
 			// sets the Z offset, so the arc stays level at the object's height.
 			Vector3 segmentPos = transform.position + new Vector3(Mathf.Cos(currentAngle * Mathf.Deg2Rad) * circleRadius, 0, Mathf.Sin(currentAngle * Mathf.Deg2Rad) * circleRadius);

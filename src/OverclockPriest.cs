@@ -79,11 +79,11 @@ public class OverclockPriest : Overclock {
 			godRay.GetComponent<GodRay>().canBeControlled = true ;
 			GameObject shieldInst = Instantiate( aaaShield, gameObject.transform.position, Quaternion.identity) as GameObject ;
 			shieldInst.transform.parent = gameObject.transform ;
-			shieldInst.GetComponent<ElectricalField>().duration = (int)duration;
+			shieldInst.GetComponent<ElectricalField>().duration = duration;
 		}
 		StartCoroutine(GrabEnemies(duration)) ;
 		GetComponent<Health>().BeInvincible(duration + 2f ) ;
-		Invoke("DeactivateGodRay",(float)duration) ;
+		Invoke("DeactivateGodRay",duration) ;
 	}
 
 	void DeactivateGodRay(){

@@ -267,22 +267,22 @@ public class Player : MonoBehaviour {
 
     //loads weapon objects based upon selected weapons from PlayerPrefs
     public void LoadWeapons(Weapons selectedPrimaryWeapon, Weapons selectedSecondaryWeapon) {
-        if(Globals.dickBox.weaponPrefabs[((int)selectedPrimaryWeapon)].GetComponent<Weapon>().isRanged) {
-            primaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[((int)selectedPrimaryWeapon)].gameObject, rangedWeaponPosition.transform.position, rangedWeaponPosition.transform.rotation) as GameObject;
+        if(Globals.dickBox.weaponPrefabs[(int)selectedPrimaryWeapon].GetComponent<Weapon>().isRanged) {
+            primaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[(int)selectedPrimaryWeapon].gameObject, rangedWeaponPosition.transform.position, rangedWeaponPosition.transform.rotation) as GameObject;
             primaryWeapon.transform.localScale = rangedWeaponPosition.transform.localScale;
             primaryWeapon.transform.parent = rangedWeaponPosition.transform;
         } else {
-            primaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[((int)selectedPrimaryWeapon)].gameObject, meleeWeaponPosition.transform.position, meleeWeaponPosition.transform.rotation) as GameObject;
+            primaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[(int)selectedPrimaryWeapon].gameObject, meleeWeaponPosition.transform.position, meleeWeaponPosition.transform.rotation) as GameObject;
             primaryWeapon.transform.localScale = meleeWeaponPosition.transform.localScale;
             primaryWeapon.transform.parent = meleeWeaponPosition.transform;
         }
 
-        if(Globals.dickBox.weaponPrefabs[((int)selectedSecondaryWeapon)].GetComponent<Weapon>().isRanged) {
-            secondaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[((int)selectedSecondaryWeapon)].gameObject, rangedWeaponPosition.transform.position, rangedWeaponPosition.transform.rotation) as GameObject;
+        if(Globals.dickBox.weaponPrefabs[(int)selectedSecondaryWeapon].GetComponent<Weapon>().isRanged) {
+            secondaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[(int)selectedSecondaryWeapon].gameObject, rangedWeaponPosition.transform.position, rangedWeaponPosition.transform.rotation) as GameObject;
             secondaryWeapon.transform.localScale = rangedWeaponPosition.transform.localScale;
             secondaryWeapon.transform.parent = rangedWeaponPosition.transform;
         } else {
-            secondaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[((int)selectedSecondaryWeapon)].gameObject, meleeWeaponPosition.transform.position, meleeWeaponPosition.transform.rotation) as GameObject;
+            secondaryWeapon = Instantiate(Globals.dickBox.weaponPrefabs[(int)selectedSecondaryWeapon].gameObject, meleeWeaponPosition.transform.position, meleeWeaponPosition.transform.rotation) as GameObject;
             secondaryWeapon.transform.localScale = meleeWeaponPosition.transform.localScale;
             secondaryWeapon.transform.parent = meleeWeaponPosition.transform;
         }
@@ -364,7 +364,7 @@ public class Player : MonoBehaviour {
 
         if(!charController.isGrounded) {
             RaycastHit hit;
-            int floorMask = 0x4000;
+            int floorMask = 1 << 14;
             if(Physics.Raycast(transform.position, Vector3.down, out hit, 100, floorMask)) {
                 transform.position = Vector3.MoveTowards(transform.position, new Vector3(transform.position.x, hit.point.y + aboveGroundOffset, transform.position.z), Time.deltaTime * 8);
             }
@@ -438,7 +438,7 @@ public class Player : MonoBehaviour {
 
         if(!charController.isGrounded) {
             RaycastHit hit;
-            int floorMask = 0x4000;
+            int floorMask = 1 << 14;
             if(Physics.Raycast(transform.position, Vector3.down, out hit, 100, floorMask)) {
                 myTransform.position = Vector3.MoveTowards(myTransform.position, new Vector3(myTransform.position.x, hit.point.y + aboveGroundOffset, myTransform.position.z), Time.deltaTime * 8);
             }
@@ -627,7 +627,7 @@ public class Player : MonoBehaviour {
         isDead = true;
         deathSound.PlayDeathSound(thisPlayerType);
         ResetOverclock();
-        if((bool)Globals.dickBox.waveController) {
+        if(Globals.dickBox.waveController) {
             Globals.dickBox.waveController.GetComponent<WaveController>().incrementNumDeathsInWave();
             Globals.dickBox.waveController.GetComponent<WaveController>().incrementNumDeathsInVillage();
         }
