@@ -23,10 +23,10 @@ public class Decoy : MonoBehaviour {
 		List<GameObject> enemies = Globals.dickBox.waveController.GetComponent<WaveController>().enemyList;
 		foreach(GameObject enemy in enemies) enemy.GetComponent<EnemyAI>().target = player;
 		Globals.dickBox.waveController.GetComponent<WaveController>().player = player;
-		SkinnedMeshRenderer mat = player.GetComponentInChildren<SkinnedMeshRenderer>();
-		Color defaultColor = mat.sharedMaterials[0].color;
-		mat.material.shader = Shader.Find("Diffuse");
+		SkinnedMeshRenderer playerRenderer = player.GetComponentInChildren<SkinnedMeshRenderer>();
+		Color defaultColor = playerRenderer.sharedMaterials[0].color;
+		playerRenderer.material.shader = Shader.Find("Diffuse");
 		defaultColor.a = 1f;
-		mat.sharedMaterials[0].color = defaultColor;
+		playerRenderer.sharedMaterials[0].color = defaultColor;
 	}
 }

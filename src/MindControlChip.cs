@@ -37,8 +37,8 @@ public class MindControlChip : MonoBehaviour
 			{
 				Attach();
 			}
-			Vector3 majic = (target.transform.position - transform.position).normalized * speed;
-			transform.position += majic * Time.deltaTime;
+			Vector3 velocity = (target.transform.position - transform.position).normalized * speed;
+			transform.position += velocity * Time.deltaTime;
 		}
 		else{
 			timer -= Time.deltaTime;

@@ -314,10 +314,10 @@ public class OvelclockMage : Overclock
 	{
 		float time = Duration();
 		
-		ChainLightningDoT go = Instantiate(shock_DoT, enemy.transform.position, Quaternion.identity) as ChainLightningDoT;
-		go.damagePower = LightningStrength();
-		go.SetDuration(time);
-		go.transform.parent = enemy.transform;
+		ChainLightningDoT shock = Instantiate(shock_DoT, enemy.transform.position, Quaternion.identity) as ChainLightningDoT;
+		shock.damagePower = LightningStrength();
+		shock.SetDuration(time);
+		shock.transform.parent = enemy.transform;
 	}
 	
 	private void AddLightningChain(GameObject A, GameObject B)

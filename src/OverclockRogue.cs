@@ -104,15 +104,15 @@ public class OverclockRogue : Overclock {
 			return list ;
 		}
 		else{
-			GameObject lastItem = list[list.Count/2] ;
-			float distThing = (lastItem.transform.position - gameObject.transform.position).magnitude ;
-			list.Remove(lastItem) ; 
+			GameObject pivot = list[list.Count/2] ;
+			float pivotDistance = (pivot.transform.position - gameObject.transform.position).magnitude ;
+			list.Remove(pivot) ; 
 			List<GameObject> midList = new List<GameObject>() ;
 			List<GameObject> tailList = new List<GameObject>() ;
 
 			// move items onto smaller sorted lists
 			foreach(GameObject g in list){
-				if( (g.transform.position - gameObject.transform.position).magnitude <= distThing ){
+				if( (g.transform.position - gameObject.transform.position).magnitude <= pivotDistance ){
 					midList.Add(g) ;
 				}
 				else{
@@ -123,7 +123,7 @@ public class OverclockRogue : Overclock {
 			midList = DistanceSort(midList) ;
 			tailList = DistanceSort(tailList) ;
 
-			midList.Add(lastItem) ;
+			midList.Add(pivot) ;
 
 			midList.AddRange(tailList) ;
 
