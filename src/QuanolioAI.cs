@@ -11,7 +11,7 @@ public class QuanolioAI : EnemyAI
 		DEAD = 3
 	}
 	
-	private QuanolioAI.aiState currentState;
+	private aiState currentState;
 	public GameObject knightMesh;
 	public GameObject helmets;
 	public GameObject weaponObject;
@@ -81,21 +81,21 @@ public class QuanolioAI : EnemyAI
 	private void InitializeSpecialAttack()
 	{
 		if (Application.loadedLevelName == "FallsRedux") {
-			this.specialAttack = 1;
+			specialAttack = 1;
 		} else if (Application.loadedLevelName == "MountainRedux") {
-			this.specialAttack = 2;
-			this.special2OldHitboxSize = this.weaponObject.GetComponent<BoxCollider>().size;
-			this.special2NewHitboxSize = new Vector3(this.special2OldHitboxSize.x, this.special2OldHitboxSize.y * 2f, this.special2OldHitboxSize.z);
-			this.special2OldDamage = this.weaponObject.GetComponent<DamageBox>().damagePower;
+			specialAttack = 2;
+			special2OldHitboxSize = weaponObject.GetComponent<BoxCollider>().size;
+			special2NewHitboxSize = new Vector3(special2OldHitboxSize.x, special2OldHitboxSize.y * 2f, special2OldHitboxSize.z);
+			special2OldDamage = weaponObject.GetComponent<DamageBox>().damagePower;
 		} else {
-			this.specialAttack = 3;
+			specialAttack = 3;
 		}
 	}
 	
 	private void SetSpecialDelay()
 	{
 		int num = Globals.dickBox.waveController.GetComponent<WaveController>().currentWaveSet;
-		this.specialDelay = this.initialSpecialDelay - (float)(num - 1) * this.specialTimerDecreasePerWaveSet;
+		specialDelay = initialSpecialDelay - (float)(num - 1) * specialTimerDecreasePerWaveSet;
 	}
 	
 	private float getDamageByWaveSet(float damage, float increaseBy)
@@ -107,124 +107,124 @@ public class QuanolioAI : EnemyAI
 	
 	private float getSpecialSpeed()
 	{
-		if (this.specialAttack == 1) {
-			return this.special1Speed;
+		if (specialAttack == 1) {
+			return special1Speed;
 		}
-		if (this.specialAttack == 2) {
-			return this.special2Speed;
+		if (specialAttack == 2) {
+			return special2Speed;
 		}
-		return this.special3Speed;
+		return special3Speed;
 	}
 	
 	public void FartMovement(Vector3 to, float sp, float rotSp)
 	{
-		Vector3 vector = to - base.transform.position;
+		Vector3 vector = to - transform.position;
 		vector.y = 0f;
 		vector = vector.normalized;
-		Quaternion localRotation = base.transform.localRotation;
+		Quaternion localRotation = transform.localRotation;
 		Quaternion quaternion = Quaternion.LookRotation(vector);
-		base.transform.localRotation = Quaternion.Slerp(localRotation, quaternion, rotSp * Time.deltaTime);
-		base.GetComponent<CharacterController>().Move(base.transform.forward * sp * Time.deltaTime);
+		transform.localRotation = Quaternion.Slerp(localRotation, quaternion, rotSp * Time.deltaTime);
+		GetComponent<CharacterController>().Move(transform.forward * sp * Time.deltaTime);
 	}
 	
 	private void RotateTowardsPlayer()
 	{
-		Vector3 vector = this.target.transform.position - base.transform.position;
+		Vector3 vector = target.transform.position - transform.position;
 		vector.y = 0f;
 		vector = vector.normalized;
-		Quaternion localRotation =  base.transform.localRotation;
+		Quaternion localRotation =  transform.localRotation;
 		Quaternion quaternion = Quaternion.LookRotation(vector);
 		Quaternion localRotation2 = Quaternion.RotateTowards(localRotation, quaternion, 360f * Time.deltaTime);
-		base.transform.localRotation = localRotation2;
+		transform.localRotation = localRotation2;
 	}
 	
 	private void MoveTowardsPlayer()
 	{
-		Vector3 motion = this.target.transform.position - base.transform.position;
+		Vector3 motion = target.transform.position - transform.position;
 		motion.y = 0f;
-		base.GetComponent<CharacterController>().Move(motion.normalized * this.moveTowardsPlayerSpeed * Time.deltaTime);
+		GetComponent<CharacterController>().Move(motion.normalized * moveTowardsPlayerSpeed * Time.deltaTime);
 	}
 	
 	private void MoveTowardsPlayer(float sp)
 	{
-		Vector3 motion = this.target.transform.position - base.transform.position;
+		Vector3 motion = target.transform.position - transform.position;
 		motion.y = 0f;
-		base.GetComponent<CharacterController>().Move(motion.normalized * sp * Time.deltaTime);
+		GetComponent<CharacterController>().Move(motion.normalized * sp * Time.deltaTime);
 	}
 	
 	private void MoveTowardsStoredDirection(float sp)
 	{
-		Vector3 motion = this.storedPlayerDirection;
+		Vector3 motion = storedPlayerDirection;
 		motion.y = 0f;
-		base.GetComponent<CharacterController>().Move(motion.normalized * sp * Time.deltaTime);
+		GetComponent<CharacterController>().Move(motion.normalized * sp * Time.deltaTime);
 	}
 	
 	private void MoveTowardsStoredDirection()
 	{
-		Vector3 motion = this.storedPlayerDirection;
+		Vector3 motion = storedPlayerDirection;
 		motion.y = 0f;
-		base.GetComponent<CharacterController>().Move(motion.normalized * this.moveTowardsPlayerSpeed * Time.deltaTime);
+		GetComponent<CharacterController>().Move(motion.normalized * moveTowardsPlayerSpeed * Time.deltaTime);
 	}
 	
 	private void SetHelmet()
 	{
 		if (Application.loadedLevelName == "FallsRedux") {
-			this.helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(true);
-			this.helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(false);
-			this.helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(true);
+			helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(false);
 		} else if (Application.loadedLevelName == "MountainRedux") {
-			this.helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(false);
-			this.helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(true);
-			this.helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(true);
+			helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(false);
 		} else {
-			this.helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(false);
-			this.helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(false);
-			this.helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(true);
+			helmets.transform.FindChild("Knight_Stage3").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage2").gameObject.SetActive(false);
+			helmets.transform.FindChild("Knight_Stage1").gameObject.SetActive(true);
 		}
 	}
 	
 	private void InitializeColors()
 	{
-		this.baseColor = this.knightMesh.renderer.material.color;
-		this.baseEmitColor = this.knightMesh.renderer.material.GetColor("_Emission");
-		this.currentColor = this.baseColor;
-		this.currentEmitColor = this.baseEmitColor;
+		baseColor = knightMesh.renderer.material.color;
+		baseEmitColor = knightMesh.renderer.material.GetColor("_Emission");
+		currentColor = baseColor;
+		currentEmitColor = baseEmitColor;
 	}
 	
 	private void SetColors()
 	{
-		this.knightMesh.renderer.material.color = this.currentColor;
-		this.knightMesh.renderer.material.SetColor("_Emission", this.currentEmitColor);
+		knightMesh.renderer.material.color = currentColor;
+		knightMesh.renderer.material.SetColor("_Emission", currentEmitColor);
 
-		foreach (Transform helmetTransform in this.helmets.transform) {
-			helmetTransform.renderer.material.color = this.currentColor;
-			helmetTransform.renderer.material.SetColor("_Emission", this.currentEmitColor);
+		foreach (Transform helmetTransform in helmets.transform) {
+			helmetTransform.renderer.material.color = currentColor;
+			helmetTransform.renderer.material.SetColor("_Emission", currentEmitColor);
 		}
 
-		this.currentColor = Color.Lerp(this.currentColor, this.baseColor, Time.deltaTime * 10f);
-		this.currentEmitColor = Color.Lerp(this.currentEmitColor, this.baseEmitColor, Time.deltaTime * 10f);
+		currentColor = Color.Lerp(currentColor, baseColor, Time.deltaTime * 10f);
+		currentEmitColor = Color.Lerp(currentEmitColor, baseEmitColor, Time.deltaTime * 10f);
 		
-		if (base.GetComponent<Health>().currentHealth < 25f && base.GetComponent<Health>().currentHealth > 0f) {
-			this.lowHealthFlashTimer += Time.deltaTime;
-			if (this.lowHealthFlashTimer >= 0.5f) {
-				this.FlashRed(0.5f);
-				this.lowHealthFlashTimer = 0f;
+		if (GetComponent<Health>().currentHealth < 25f && GetComponent<Health>().currentHealth > 0f) {
+			lowHealthFlashTimer += Time.deltaTime;
+			if (lowHealthFlashTimer >= 0.5f) {
+				FlashRed(0.5f);
+				lowHealthFlashTimer = 0f;
 			}
 		}
 	}
 	
 	private void FlashRed(float redAmount)
 	{
-		this.currentColor = Color.Lerp(this.currentColor, Color.red, redAmount);
-		this.currentEmitColor = Color.Lerp(this.currentEmitColor, Color.red, redAmount);
+		currentColor = Color.Lerp(currentColor, Color.red, redAmount);
+		currentEmitColor = Color.Lerp(currentEmitColor, Color.red, redAmount);
 	}
 	
 	public void TakeDamage()
 	{
-		if (!((Health)base.GetComponent(typeof(Health))).invincible) {
-			this.FlashRed(1f);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.hitParticlesPrefab, this.hitParticleSpawnPoint.transform.position, Quaternion.identity) as GameObject;
-			UnityEngine.Object.Destroy(gameObject, 3f);
+		if (!((Health)GetComponent(typeof(Health))).invincible) {
+			FlashRed(1f);
+			GameObject gameObject = Instantiate(hitParticlesPrefab, hitParticleSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+			Destroy(gameObject, 3f);
 		}
 	}
 	
@@ -241,66 +241,66 @@ public class QuanolioAI : EnemyAI
 	
 	public void FixBounds()
 	{
-		this.knightMesh.GetComponent<SkinnedMeshRenderer>().localBounds = new Bounds(Vector3.zero, Vector3.one * 10f);
+		knightMesh.GetComponent<SkinnedMeshRenderer>().localBounds = new Bounds(Vector3.zero, Vector3.one * 10f);
 	}
 	
 	public void StartAutoBlock()
 	{
-		if (this.currentState != QuanolioAI.aiState.CHARGING) {
+		if (currentState != aiState.CHARGING) {
 			return;
 		}
-		base.GetComponent<Health>().invincible = true;
-		base.GetComponent<Animator>().SetBool("autoBlock", true);
-		base.CancelInvoke("AutoBlockOff");
-		base.Invoke("AutoBlockOff", 1.5f);
+		GetComponent<Health>().invincible = true;
+		GetComponent<Animator>().SetBool("autoBlock", true);
+		CancelInvoke("AutoBlockOff");
+		Invoke("AutoBlockOff", 1.5f);
 	}
 	
 	public void StartAttack()
 	{
-		this.currentState = QuanolioAI.aiState.ATTACKING;
-		base.GetComponent<Animator>().SetBool("attacking", true);
+		currentState = aiState.ATTACKING;
+		GetComponent<Animator>().SetBool("attacking", true);
 	}
 	
 	public void StartSpecial(int specialNum)
 	{
-		this.currentState = QuanolioAI.aiState.SPECIAL;
-		this.SetSpecialDelay();
-		this.specialTimer = this.specialDelay;
-		base.GetComponent<Animator>().SetInteger("specialState", specialNum);
+		currentState = aiState.SPECIAL;
+		SetSpecialDelay();
+		specialTimer = specialDelay;
+		GetComponent<Animator>().SetInteger("specialState", specialNum);
 		if (specialNum == 1) {
-			this.special1DazedTimer = this.special1DazedDelay;
+			special1DazedTimer = special1DazedDelay;
 		}
 		if (specialNum == 2) {
-			this.special2AttackTimer = this.special2AttackDelay;
-			this.special2DazedTimer = this.special2DazedDelay;
+			special2AttackTimer = special2AttackDelay;
+			special2DazedTimer = special2DazedDelay;
 		}
 		if (specialNum == 3) {
-			this.special3AttackTimer = this.special3AttackDelay;
-			this.special3DazedTimer = this.special3DazedDelay;
-			base.GetComponent<Animator>().SetBool("looping", true);
-			PathfindingNode fartPathNode = this.GetFartPathNode(1);
-			this.oldTarget = this.target;
-			this.target = fartPathNode.gameObject;
-			this.oldSpeed = base.GetComponent<Enemy>().GetSpeed();
-			base.GetComponent<Enemy>().SetSpeed(this.special3Speed);
+			special3AttackTimer = special3AttackDelay;
+			special3DazedTimer = special3DazedDelay;
+			GetComponent<Animator>().SetBool("looping", true);
+			PathfindingNode fartPathNode = GetFartPathNode(1);
+			oldTarget = target;
+			target = fartPathNode.gameObject;
+			oldSpeed = GetComponent<Enemy>().GetSpeed();
+			GetComponent<Enemy>().SetSpeed(special3Speed);
 		}
 	}
 	
 	private int compareDirectionDot(PathfindingNode a, PathfindingNode b)
 	{
-		GameObject target = this.target;
-		this.target = a.gameObject;
-		this.FindNewPath();
-		this.target = target;
-		PathfindingNode pathfindingNode = this.pathNodesList[0];
-		target = this.target;
-		this.target = b.gameObject;
-		this.FindNewPath();
-		this.target = target;
-		PathfindingNode pathfindingNode2 = this.pathNodesList[0];
-		Vector3 rhs = (pathfindingNode.transform.position - base.transform.position).normalized;
-		Vector3 rhs2 = (pathfindingNode2.transform.position - base.transform.position).normalized;
-		Vector3 forward = base.transform.forward;
+		GameObject savedTarget = target;
+		target = a.gameObject;
+		FindNewPath();
+		target = savedTarget;
+		PathfindingNode pathfindingNode = pathNodesList[0];
+		savedTarget = target;
+		target = b.gameObject;
+		FindNewPath();
+		target = savedTarget;
+		PathfindingNode pathfindingNode2 = pathNodesList[0];
+		Vector3 rhs = (pathfindingNode.transform.position - transform.position).normalized;
+		Vector3 rhs2 = (pathfindingNode2.transform.position - transform.position).normalized;
+		Vector3 forward = transform.forward;
 		float num = Vector3.Dot(forward, rhs);
 		float num2 = Vector3.Dot(forward, rhs2);
 		int num3 = -num.CompareTo(num2);
@@ -317,7 +317,7 @@ public class QuanolioAI : EnemyAI
 	
 	private int compareManDist(PathfindingNode a, PathfindingNode b)
 	{
-		Vector3 vector = Globals.dickBox.player.transform.position - base.transform.position + Globals.dickBox.player.transform.position;
+		Vector3 vector = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
 		float num = Mathf.Abs(a.transform.position.x - vector.x) + Mathf.Abs(a.transform.position.z - vector.z);
 		float num2 = Mathf.Abs(b.transform.position.x - vector.x) + Mathf.Abs(b.transform.position.z - vector.z);
 		return num.CompareTo(num2);
@@ -325,62 +325,62 @@ public class QuanolioAI : EnemyAI
 	
 	private float getRadius(float sp, float dir)
 	{
-		float num = (float)this.special3Speed / this.special3RotationSpeed;
+		float num = (float)special3Speed / special3RotationSpeed;
 		return num;
 	}
 	
 	private PathfindingNode GetFartPathNode(int range)
 	{
-		float num = this.getRadius((float)this.special3Speed, this.special3RotationSpeed) * 2f;
+		float num = getRadius((float)special3Speed, special3RotationSpeed) * 2f;
 		int numNodes = Globals.dickBox.pathfindingManager.numNodes;
-		Vector3 vector = Globals.dickBox.player.transform.position - base.transform.position + Globals.dickBox.player.transform.position;
-		this.oppositePosition = vector;
+		Vector3 vector = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
+		oppositePosition = vector;
 		System.Collections.Generic.List<PathfindingNode> list = new System.Collections.Generic.List<PathfindingNode>();
 		for (int i = 0; i < numNodes; i++) {
 			PathfindingNode pathfindingNode = Globals.dickBox.pathfindingManager.nodeMesh[i];
-			float num2 = Mathf.Abs(pathfindingNode.transform.position.x - base.transform.position.x) + Mathf.Abs(pathfindingNode.transform.position.z - base.transform.position.z);
+			float num2 = Mathf.Abs(pathfindingNode.transform.position.x - transform.position.x) + Mathf.Abs(pathfindingNode.transform.position.z - transform.position.z);
 			if (num2 > num) {
 				list.Add(pathfindingNode);
 			}
 		}
-		list.Sort(new System.Comparison<PathfindingNode>(this.compareManDist));
+		list.Sort(new System.Comparison<PathfindingNode>(compareManDist));
 		System.Collections.Generic.List<PathfindingNode> list2 = new System.Collections.Generic.List<PathfindingNode>();
 		for (int i = 0; i < range; i++) {
 			list2.Add(list[i]);
 		}
-		list2.Sort(new System.Comparison<PathfindingNode>(this.compareDirectionDot));
+		list2.Sort(new System.Comparison<PathfindingNode>(compareDirectionDot));
 		return list2[0];
 	}
 
 	public void StartFarting()
 	{
-		this.farting = true;
-		this.showGasEffects(true);
-		this.TurnOffWeaponHitbox();
+		farting = true;
+		showGasEffects(true);
+		TurnOffWeaponHitbox();
 	}
 	
 	public void StopFarting()
 	{
-		this.farting = false;
-		this.showGasEffects(false);
-		this.target = this.oldTarget;
-		this.FindNewPath();
+		farting = false;
+		showGasEffects(false);
+		target = oldTarget;
+		FindNewPath();
 	}
 
 	private void activateCollisionDamage(bool b)
 	{
-		Transform transform = this.gasEffects.transform.FindChild("CollisionDamage");
+		Transform transform = gasEffects.transform.FindChild("CollisionDamage");
 		if (transform != null) {
 			transform.gameObject.SetActive(b);
 			DamageBox component = transform.GetComponent<DamageBox>();
-			component.damagePower = this.getDamageByWaveSet(this.special3DamageCollision, this.special3DamageCollisionIncreasePerWaveset) / 4f;
+			component.damagePower = getDamageByWaveSet(special3DamageCollision, special3DamageCollisionIncreasePerWaveset) / 4f;
 		}
 	}
 	
 	private void showGasEffects(bool show)
 	{
-		Transform transform = this.gasEffects.Find("gasCloudEffect");
-		Transform transform2 = this.gasEffects.Find("fartStreamEffect");
+		Transform transform = gasEffects.Find("gasCloudEffect");
+		Transform transform2 = gasEffects.Find("fartStreamEffect");
 		if (transform == null) {
 			Debug.Log("Could not find Gas Cloud childed under Gas Effects!");
 		}
@@ -393,253 +393,253 @@ public class QuanolioAI : EnemyAI
 	
 	public void StopSpecial2Attack()
 	{
-		base.GetComponent<Animator>().SetBool("looping", false);
+		GetComponent<Animator>().SetBool("looping", false);
 	}
 	
 	public void StartSpecial2Timer()
 	{
-		base.GetComponent<Animator>().SetBool("looping", true);
+		GetComponent<Animator>().SetBool("looping", true);
 	}
 	
 	public void StopSpecial3Attack()
 	{
-		base.GetComponent<Animator>().SetBool("looping", false);
-		base.GetComponent<Enemy>().SetSpeed(this.oldSpeed);
+		GetComponent<Animator>().SetBool("looping", false);
+		GetComponent<Enemy>().SetSpeed(oldSpeed);
 	}
 	
 	public void StartDeath()
 	{
-		this.currentState = QuanolioAI.aiState.DEAD;
-		base.GetComponent<Animator>().SetBool("dead", true);
-		base.GetComponent<CharacterController>().enabled = false;
+		currentState = aiState.DEAD;
+		GetComponent<Animator>().SetBool("dead", true);
+		GetComponent<CharacterController>().enabled = false;
 	}
 	
 	public void StartDazed()
 	{
-		base.GetComponent<Animator>().SetBool("dazed", true);
+		GetComponent<Animator>().SetBool("dazed", true);
 	}
 	
 	public void StopDazed()
 	{
-		base.GetComponent<Animator>().SetBool("dazed", false);
+		GetComponent<Animator>().SetBool("dazed", false);
 	}
 	
 	public bool GetDazed()
 	{
-		bool result = base.GetComponent<Animator>().GetBool("dazed");
+		bool result = GetComponent<Animator>().GetBool("dazed");
 		return result;
 	}
 	
 	public void AutoBlockOff()
 	{
-		base.GetComponent<Animator>().SetBool("autoBlock", false);
+		GetComponent<Animator>().SetBool("autoBlock", false);
 	}
 	
 	public void AttackOff()
 	{
-		base.GetComponent<Animator>().SetBool("attacking", false);
+		GetComponent<Animator>().SetBool("attacking", false);
 	}
 	
 	public void SpecialOff()
 	{
-		base.GetComponent<Animator>().SetInteger("specialState", 0);
+		GetComponent<Animator>().SetInteger("specialState", 0);
 	}
 	
 	public void StorePlayerDirection()
 	{
-		this.storedPlayerDirection = this.target.transform.position - base.transform.position;
+		storedPlayerDirection = target.transform.position - transform.position;
 	}
 	
 	public void EnableMoveTowardsStoredDirection()
 	{
-		this.moveTowardsStoredDirection = true;
+		moveTowardsStoredDirection = true;
 	}
 	
 	public void DisableMoveTowardsStoredDirection()
 	{
-		this.moveTowardsStoredDirection = false;
+		moveTowardsStoredDirection = false;
 	}
 	
 	public void EnableRotateTowardsPlayer()
 	{
-		this.rotateTowardsPlayer = true;
+		rotateTowardsPlayer = true;
 	}
 	
 	public void DisableRotateTowardsPlayer()
 	{
-		this.rotateTowardsPlayer = false;
+		rotateTowardsPlayer = false;
 	}
 	
 	public void EnableMoveTowardsPlayer()
 	{
-		this.moveTowardsPlayer = true;
+		moveTowardsPlayer = true;
 	}
 	
 	public void DisableMoveTowardsPlayer()
 	{
-		this.moveTowardsPlayer = false;
+		moveTowardsPlayer = false;
 	}
 	
 	public void SetStateCharging()
 	{
-		this.currentState = QuanolioAI.aiState.CHARGING;
+		currentState = aiState.CHARGING;
 	}
 	
 	public void SetStateAttacking()
 	{
-		this.currentState = QuanolioAI.aiState.ATTACKING;
+		currentState = aiState.ATTACKING;
 	}
 	
 	public void SetStateSpecial()
 	{
-		this.currentState = QuanolioAI.aiState.SPECIAL;
+		currentState = aiState.SPECIAL;
 	}
 	
 	public void SetStateDead()
 	{
-		this.currentState = QuanolioAI.aiState.DEAD;
+		currentState = aiState.DEAD;
 	}
 	
 	public void DeathAnimationPlaying()
 	{
-		base.GetComponent<Animator>().SetBool("playingDeathAnimation", true);
+		GetComponent<Animator>().SetBool("playingDeathAnimation", true);
 	}
 	
 	public void InvincibleOn()
 	{
-		base.GetComponent<Health>().invincible = true;
+		GetComponent<Health>().invincible = true;
 	}
 	
 	public void InvincibleOff()
 	{
-		base.GetComponent<Health>().invincible = false;
+		GetComponent<Health>().invincible = false;
 	}
 	
 	public void TurnOnWeaponHitbox()
 	{
-		this.weaponObject.GetComponent<BoxCollider>().enabled = true;
-		if (this.currentState == QuanolioAI.aiState.SPECIAL && this.specialAttack == 2) {
-			BoxCollider component = this.weaponObject.GetComponent<BoxCollider>();
-			component.size = this.special2NewHitboxSize;
-			this.weaponObject.GetComponent<DamageBox>().damagePower = this.getDamageByWaveSet(this.special2Damage, this.special2DamageIncreasePerWaveset);
+		weaponObject.GetComponent<BoxCollider>().enabled = true;
+		if (currentState == aiState.SPECIAL && specialAttack == 2) {
+			BoxCollider component = weaponObject.GetComponent<BoxCollider>();
+			component.size = special2NewHitboxSize;
+			weaponObject.GetComponent<DamageBox>().damagePower = getDamageByWaveSet(special2Damage, special2DamageIncreasePerWaveset);
 		}
 	}
 	
 	public void TurnOffWeaponHitbox()
 	{
-		this.weaponObject.GetComponent<BoxCollider>().enabled = false;
-		if (this.currentState == QuanolioAI.aiState.SPECIAL && this.specialAttack == 2) {
-			BoxCollider component = this.weaponObject.GetComponent<BoxCollider>();
-			component.size = this.special2OldHitboxSize;
-			this.weaponObject.GetComponent<DamageBox>().damagePower = this.special2OldDamage;
+		weaponObject.GetComponent<BoxCollider>().enabled = false;
+		if (currentState == aiState.SPECIAL && specialAttack == 2) {
+			BoxCollider component = weaponObject.GetComponent<BoxCollider>();
+			component.size = special2OldHitboxSize;
+			weaponObject.GetComponent<DamageBox>().damagePower = special2OldDamage;
 		}
 	}
 	
 	public bool GetWeaponsHitbox()
 	{
-		return this.weaponObject.GetComponent<BoxCollider>().enabled;
+		return weaponObject.GetComponent<BoxCollider>().enabled;
 	}
 	
 	public void SpawnButtStomp()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.buttStompPrefab, base.transform.position, Quaternion.identity) as GameObject;
+		GameObject gameObject = Instantiate(buttStompPrefab, transform.position, Quaternion.identity) as GameObject;
 		DamageBox component = gameObject.GetComponent<DamageBox>();
-		component.damagePower = this.getDamageByWaveSet(this.special1Damage, this.special1DamageIncreasePerWaveset);
-		UnityEngine.Object.Destroy(gameObject, 3f);
+		component.damagePower = getDamageByWaveSet(special1Damage, special1DamageIncreasePerWaveset);
+		Destroy(gameObject, 3f);
 	}
 	
 	public void SpawnGasCloud()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.gasCloudPrefab, base.transform.position + Vector3.up * 3.5f + -base.transform.forward * 3.5f, base.transform.rotation) as GameObject;
+		GameObject gameObject = Instantiate(gasCloudPrefab, transform.position + Vector3.up * 3.5f + -transform.forward * 3.5f, transform.rotation) as GameObject;
 		DamageBox component = gameObject.GetComponent<DamageBox>();
-		component.damagePower = this.getDamageByWaveSet(this.special3DamageGasCloud, this.special3DamageGasCloudIncreasePerWaveset);
+		component.damagePower = getDamageByWaveSet(special3DamageGasCloud, special3DamageGasCloudIncreasePerWaveset);
 	}
 	
 	public void SpawnSpookyGhost()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.spookyGhostPrefab, base.transform.position, base.transform.rotation) as GameObject;
+		GameObject gameObject = Instantiate(spookyGhostPrefab, transform.position, transform.rotation) as GameObject;
 		gameObject.transform.Rotate(0f, 180f, 0f);
 	}
 	
 	public void SpawnCoolant()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.coolantPrefab, base.transform.position, Quaternion.identity) as GameObject;
+		GameObject gameObject = Instantiate(coolantPrefab, transform.position, Quaternion.identity) as GameObject;
 		Debug.Log("Spawned Coolant at: " + gameObject.transform.ToString());
 	}
 	
 	private void Start()
 	{
 		base.Start();
-		Globals.dickBox.quanolioKnight = this.gameObject;
-		this.InitializeColors();
-		this.SetHelmet();
-		this.InitializeSpecialAttack();
-		this.SetSpecialDelay();
+		Globals.dickBox.quanolioKnight = gameObject;
+		InitializeColors();
+		SetHelmet();
+		InitializeSpecialAttack();
+		SetSpecialDelay();
 	}
 	
 	private void Update()
 	{
 		base.Update();
-		this.SetColors();
-		this.FixBounds();
+		SetColors();
+		FixBounds();
 
-		if ( base.GetComponent<Health>().currentHealth <= 0)
+		if ( GetComponent<Health>().currentHealth <= 0)
 		{
-			if ( this.currentState != QuanolioAI.aiState.DEAD)
+			if ( currentState != aiState.DEAD)
 			{
 				StartDeath();
 			}
 		}
 
-		this.pathfindingPaused = false;
+		pathfindingPaused = false;
 
-		if ( this.currentState == QuanolioAI.aiState.CHARGING )
+		if ( currentState == aiState.CHARGING )
 		{
-			this.pathfindingPaused = false;
-			targetYRotation = Mathf.Atan2( target.transform.position.x - base.transform.position.x, target.transform.position.z - base.transform.position.z ) * 180/3.14159f;
+			pathfindingPaused = false;
+			targetYRotation = Mathf.Atan2( target.transform.position.x - transform.position.x, target.transform.position.z - transform.position.z ) * 180/3.14159f;
 			currentYRotation = targetYRotation;
 			if ( !isPathFinding)
 			{
-				Vector3 motion = this.target.transform.position - base.transform.position;
+				Vector3 motion = target.transform.position - transform.position;
 				motion.y = 0;
-				base.GetComponent<CharacterController>().Move(motion.normalized * moveTowardsPlayerSpeed * Time.deltaTime);
-				base.transform.rotation = Quaternion.Euler(0.0f, currentYRotation, 0.0f);
+				GetComponent<CharacterController>().Move(motion.normalized * moveTowardsPlayerSpeed * Time.deltaTime);
+				transform.rotation = Quaternion.Euler(0.0f, currentYRotation, 0.0f);
 			}
 			
-			if ( this.specialTimer <= 0)
+			if ( specialTimer <= 0)
 			{
-				this.StartSpecial(specialAttack);
+				StartSpecial(specialAttack);
 			}
 			else
 			{
-				this.specialTimer -= Time.deltaTime;
-				if (Vector3.Distance(this.target.transform.position, base.transform.position) < this.attackDistance)
+				specialTimer -= Time.deltaTime;
+				if (Vector3.Distance(target.transform.position, transform.position) < attackDistance)
 				{
-					this.StartAttack();
+					StartAttack();
 				}
 			}
 		}
-		else if ( this.currentState == QuanolioAI.aiState.ATTACKING )
+		else if ( currentState == aiState.ATTACKING )
 		{
-			this.pathfindingPaused = true;
+			pathfindingPaused = true;
 			if ( rotateTowardsPlayer )
 			{
-				targetYRotation = Mathf.Atan2( target.transform.position.x - base.transform.position.x, target.transform.position.z - base.transform.position.z ) * 180/3.14159f;
+				targetYRotation = Mathf.Atan2( target.transform.position.x - transform.position.x, target.transform.position.z - transform.position.z ) * 180/3.14159f;
 				currentYRotation = Mathf.MoveTowardsAngle(currentYRotation, targetYRotation, Time.deltaTime * 90.0f);
-				base.transform.rotation = Quaternion.Euler(0.0f, currentYRotation, 0.0f);
+				transform.rotation = Quaternion.Euler(0.0f, currentYRotation, 0.0f);
 			}
 			else
 			{
-				currentYRotation = base.transform.eulerAngles.y;
+				currentYRotation = transform.eulerAngles.y;
 			}
 		}
-		else if ( this.currentState == QuanolioAI.aiState.SPECIAL)
+		else if ( currentState == aiState.SPECIAL)
 		{
 			if (specialAttack != 3)
 			{
-					this.pathfindingPaused = true;
+					pathfindingPaused = true;
 			}
-			float sp = this.getSpecialSpeed();
+			float sp = getSpecialSpeed();
 			if ( rotateTowardsPlayer )
 			{
 				RotateTowardsPlayer();
@@ -670,7 +670,7 @@ public class QuanolioAI : EnemyAI
 			if (specialAttack == 2)
 			{
 				Debug.Log("In special 2...");
-				if (GetWeaponsHitbox() && (base.transform.GetComponent<Animator>()).GetBool("looping"))
+				if (GetWeaponsHitbox() && (transform.GetComponent<Animator>()).GetBool("looping"))
 				{
 					Debug.Log("Special2 attacking now...");
 					special2AttackTimer -= Time.deltaTime;
@@ -694,7 +694,7 @@ public class QuanolioAI : EnemyAI
 			{
 				if (farting)
 				{
-					if (ClearPathBetween(base.transform.position, target.transform.position))
+					if (ClearPathBetween(transform.position, target.transform.position))
 					{
 						FartMovement(target.transform.position, special3Speed, special3RotationSpeed);
 						pathfindingPaused = true;
@@ -703,7 +703,7 @@ public class QuanolioAI : EnemyAI
 					{
 						pathfindingPaused = false;
 					}
-					float man_dist = Mathf.Abs(base.transform.position.x - target.transform.position.x) +  Mathf.Abs(base.transform.position.z - target.transform.position.z);
+					float man_dist = Mathf.Abs(transform.position.x - target.transform.position.x) +  Mathf.Abs(transform.position.z - target.transform.position.z);
 					if (man_dist <= getRadius(special3Speed, special3RotationSpeed) * 2.0f)
 					{
 						special3RedirectTimer = 0;
@@ -730,7 +730,7 @@ public class QuanolioAI : EnemyAI
 					}
 				}
 				else {
-					this.pathfindingPaused = true;
+					pathfindingPaused = true;
 				}
 
 				if (GetDazed())
@@ -743,20 +743,20 @@ public class QuanolioAI : EnemyAI
 				}
 			}
 		}
-		else if ( this.currentState == QuanolioAI.aiState.DEAD)
+		else if ( currentState == aiState.DEAD)
 		{
-			this.pathfindingPaused = true;
+			pathfindingPaused = true;
 		}
 	}
 	
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.yellow;
-		Gizmos.DrawLine(base.transform.position, target.transform.position);
+		Gizmos.DrawLine(transform.position, target.transform.position);
 		Gizmos.color = Color.magenta;
-		Gizmos.DrawLine(base.transform.position, this.oppositePosition);
+		Gizmos.DrawLine(transform.position, oppositePosition);
 		Color forward = Color.green;
 		Gizmos.color = forward;
-		Gizmos.DrawLine(base.transform.position, base.DebugVector());
+		Gizmos.DrawLine(transform.position, DebugVector());
 	}
 }
