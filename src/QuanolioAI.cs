@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using GooglePlayGames;
 
 public class QuanolioAI : EnemyAI
@@ -94,15 +95,15 @@ public class QuanolioAI : EnemyAI
 	
 	private void SetSpecialDelay()
 	{
-		int num = Globals.dickBox.waveController.GetComponent<WaveController>().currentWaveSet;
-		specialDelay = initialSpecialDelay - (float)(num - 1) * specialTimerDecreasePerWaveSet;
+		int waveSet = Globals.dickBox.waveController.GetComponent<WaveController>().currentWaveSet;
+		specialDelay = initialSpecialDelay - (waveSet - 1) * specialTimerDecreasePerWaveSet;
 	}
 	
 	private float getDamageByWaveSet(float damage, float increaseBy)
 	{
-		int num = Mathf.FloorToInt((float)((Globals.dickBox.waveController.GetComponent<WaveController>().currentWaveSet - 1) / 3));
-		Debug.Log("In - damage: " + damage.ToString() + "  increaseBy: " + increaseBy.ToString() + ";  WaveSetMult: " + num.ToString());
-				return damage + increaseBy * (float)num;
+		int waveSetMultiplier = Mathf.FloorToInt((Globals.dickBox.waveController.GetComponent<WaveController>().currentWaveSet - 1) / 3);
+		Debug.Log("In - damage: " + damage.ToString() + "  increaseBy: " + increaseBy.ToString() + ";  WaveSetMult: " + waveSetMultiplier.ToString());
+		return damage + increaseBy * waveSetMultiplier;
 	}
 	
 	private float getSpecialSpeed()
@@ -118,24 +119,19 @@ public class QuanolioAI : EnemyAI
 	
 	public void FartMovement(Vector3 to, float sp, float rotSp)
 	{
-		Vector3 vector = to - transform.position;
-		vector.y = 0f;
-		vector = vector.normalized;
-		Quaternion localRotation = transform.localRotation;
-		Quaternion quaternion = Quaternion.LookRotation(vector);
-		transform.localRotation = Quaternion.Slerp(localRotation, quaternion, rotSp * Time.deltaTime);
+		Vector3 direction = to - transform.position;
+		direction.y = 0f;
+		direction = direction.normalized;
+		transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.LookRotation(direction), rotSp * Time.deltaTime);
 		GetComponent<CharacterController>().Move(transform.forward * sp * Time.deltaTime);
 	}
 	
 	private void RotateTowardsPlayer()
 	{
-		Vector3 vector = target.transform.position - transform.position;
-		vector.y = 0f;
-		vector = vector.normalized;
-		Quaternion localRotation =  transform.localRotation;
-		Quaternion quaternion = Quaternion.LookRotation(vector);
-		Quaternion localRotation2 = Quaternion.RotateTowards(localRotation, quaternion, 360f * Time.deltaTime);
-		transform.localRotation = localRotation2;
+		Vector3 direction = target.transform.position - transform.position;
+		direction.y = 0f;
+		direction = direction.normalized;
+		transform.localRotation = Quaternion.RotateTowards(transform.localRotation, Quaternion.LookRotation(direction), 360f * Time.deltaTime);
 	}
 	
 	private void MoveTowardsPlayer()
@@ -221,10 +217,10 @@ public class QuanolioAI : EnemyAI
 	
 	public void TakeDamage()
 	{
-		if (!((Health)GetComponent(typeof(Health))).invincible) {
+		if (!GetComponent<Health>().invincible) {
 			FlashRed(1f);
-			GameObject gameObject = Instantiate(hitParticlesPrefab, hitParticleSpawnPoint.transform.position, Quaternion.identity) as GameObject;
-			Destroy(gameObject, 3f);
+			GameObject hitParticles = Instantiate(hitParticlesPrefab, hitParticleSpawnPoint.transform.position, Quaternion.identity) as GameObject;
+			Destroy(hitParticles, 3f);
 		}
 	}
 	
@@ -292,64 +288,62 @@ public class QuanolioAI : EnemyAI
 		target = a.gameObject;
 		FindNewPath();
 		target = savedTarget;
-		PathfindingNode pathfindingNode = pathNodesList[0];
+		PathfindingNode firstNodeToA = pathNodesList[0];
 		savedTarget = target;
 		target = b.gameObject;
 		FindNewPath();
 		target = savedTarget;
-		PathfindingNode pathfindingNode2 = pathNodesList[0];
-		Vector3 rhs = (pathfindingNode.transform.position - transform.position).normalized;
-		Vector3 rhs2 = (pathfindingNode2.transform.position - transform.position).normalized;
+		PathfindingNode firstNodeToB = pathNodesList[0];
+		Vector3 directionA = (firstNodeToA.transform.position - transform.position).normalized;
+		Vector3 directionB = (firstNodeToB.transform.position - transform.position).normalized;
 		Vector3 forward = transform.forward;
-		float num = Vector3.Dot(forward, rhs);
-		float num2 = Vector3.Dot(forward, rhs2);
-		int num3 = -num.CompareTo(num2);
-		if (num3 == 0) {
+		float dotA = Vector3.Dot(forward, directionA);
+		float dotB = Vector3.Dot(forward, directionB);
+		int order = -dotA.CompareTo(dotB);
+		if (order == 0) {
 			if (UnityEngine.Random.value > 0.5f) {
 				return -1;
 			}
 			return 1;
 		}
 		else {
-			return num3;
+			return order;
 		}
 	}
 	
 	private int compareManDist(PathfindingNode a, PathfindingNode b)
 	{
-		Vector3 vector = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
-		float num = Mathf.Abs(a.transform.position.x - vector.x) + Mathf.Abs(a.transform.position.z - vector.z);
-		float num2 = Mathf.Abs(b.transform.position.x - vector.x) + Mathf.Abs(b.transform.position.z - vector.z);
-		return num.CompareTo(num2);
+		Vector3 opposite = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
+		float distanceA = Mathf.Abs(a.transform.position.x - opposite.x) + Mathf.Abs(a.transform.position.z - opposite.z);
+		float distanceB = Mathf.Abs(b.transform.position.x - opposite.x) + Mathf.Abs(b.transform.position.z - opposite.z);
+		return distanceA.CompareTo(distanceB);
 	}
 	
 	private float getRadius(float sp, float dir)
 	{
-		float num = (float)special3Speed / special3RotationSpeed;
-		return num;
+		return special3Speed / special3RotationSpeed;
 	}
 	
 	private PathfindingNode GetFartPathNode(int range)
 	{
-		float num = getRadius((float)special3Speed, special3RotationSpeed) * 2f;
+		float minDistance = getRadius(special3Speed, special3RotationSpeed) * 2f;
 		int numNodes = Globals.dickBox.pathfindingManager.numNodes;
-		Vector3 vector = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
-		oppositePosition = vector;
-		System.Collections.Generic.List<PathfindingNode> list = new System.Collections.Generic.List<PathfindingNode>();
+		oppositePosition = Globals.dickBox.player.transform.position - transform.position + Globals.dickBox.player.transform.position;
+		List<PathfindingNode> farNodes = new List<PathfindingNode>();
 		for (int i = 0; i < numNodes; i++) {
 			PathfindingNode pathfindingNode = Globals.dickBox.pathfindingManager.nodeMesh[i];
-			float num2 = Mathf.Abs(pathfindingNode.transform.position.x - transform.position.x) + Mathf.Abs(pathfindingNode.transform.position.z - transform.position.z);
-			if (num2 > num) {
-				list.Add(pathfindingNode);
+			float distance = Mathf.Abs(pathfindingNode.transform.position.x - transform.position.x) + Mathf.Abs(pathfindingNode.transform.position.z - transform.position.z);
+			if (distance > minDistance) {
+				farNodes.Add(pathfindingNode);
 			}
 		}
-		list.Sort(new System.Comparison<PathfindingNode>(compareManDist));
-		System.Collections.Generic.List<PathfindingNode> list2 = new System.Collections.Generic.List<PathfindingNode>();
+		farNodes.Sort(compareManDist);
+		List<PathfindingNode> choices = new List<PathfindingNode>();
 		for (int i = 0; i < range; i++) {
-			list2.Add(list[i]);
+			choices.Add(farNodes[i]);
 		}
-		list2.Sort(new System.Comparison<PathfindingNode>(compareDirectionDot));
-		return list2[0];
+		choices.Sort(compareDirectionDot);
+		return choices[0];
 	}
 
 	public void StartFarting()
@@ -369,26 +363,25 @@ public class QuanolioAI : EnemyAI
 
 	private void activateCollisionDamage(bool b)
 	{
-		Transform transform = gasEffects.transform.FindChild("CollisionDamage");
-		if (transform != null) {
-			transform.gameObject.SetActive(b);
-			DamageBox component = transform.GetComponent<DamageBox>();
-			component.damagePower = getDamageByWaveSet(special3DamageCollision, special3DamageCollisionIncreasePerWaveset) / 4f;
+		Transform collisionDamage = gasEffects.transform.FindChild("CollisionDamage");
+		if (collisionDamage != null) {
+			collisionDamage.gameObject.SetActive(b);
+			collisionDamage.GetComponent<DamageBox>().damagePower = getDamageByWaveSet(special3DamageCollision, special3DamageCollisionIncreasePerWaveset) / 4f;
 		}
 	}
 	
 	private void showGasEffects(bool show)
 	{
-		Transform transform = gasEffects.Find("gasCloudEffect");
-		Transform transform2 = gasEffects.Find("fartStreamEffect");
-		if (transform == null) {
+		Transform gasCloud = gasEffects.Find("gasCloudEffect");
+		Transform fartStream = gasEffects.Find("fartStreamEffect");
+		if (gasCloud == null) {
 			Debug.Log("Could not find Gas Cloud childed under Gas Effects!");
 		}
-		if (transform2 == null) {
+		if (fartStream == null) {
 			Debug.Log("Could not find Fart Stream childed under Gas Effects!");
 		}
-		transform.GetComponent<ParticleSystem>().enableEmission = show;
-		transform2.GetComponent<ParticleSystem>().enableEmission = show;
+		gasCloud.GetComponent<ParticleSystem>().enableEmission = show;
+		fartStream.GetComponent<ParticleSystem>().enableEmission = show;
 	}
 	
 	public void StopSpecial2Attack()
@@ -426,8 +419,7 @@ public class QuanolioAI : EnemyAI
 	
 	public bool GetDazed()
 	{
-		bool result = GetComponent<Animator>().GetBool("dazed");
-		return result;
+		return GetComponent<Animator>().GetBool("dazed");
 	}
 	
 	public void AutoBlockOff()
@@ -519,8 +511,7 @@ public class QuanolioAI : EnemyAI
 	{
 		weaponObject.GetComponent<BoxCollider>().enabled = true;
 		if (currentState == aiState.SPECIAL && specialAttack == 2) {
-			BoxCollider component = weaponObject.GetComponent<BoxCollider>();
-			component.size = special2NewHitboxSize;
+			weaponObject.GetComponent<BoxCollider>().size = special2NewHitboxSize;
 			weaponObject.GetComponent<DamageBox>().damagePower = getDamageByWaveSet(special2Damage, special2DamageIncreasePerWaveset);
 		}
 	}
@@ -529,8 +520,7 @@ public class QuanolioAI : EnemyAI
 	{
 		weaponObject.GetComponent<BoxCollider>().enabled = false;
 		if (currentState == aiState.SPECIAL && specialAttack == 2) {
-			BoxCollider component = weaponObject.GetComponent<BoxCollider>();
-			component.size = special2OldHitboxSize;
+			weaponObject.GetComponent<BoxCollider>().size = special2OldHitboxSize;
 			weaponObject.GetComponent<DamageBox>().damagePower = special2OldDamage;
 		}
 	}
@@ -542,29 +532,27 @@ public class QuanolioAI : EnemyAI
 	
 	public void SpawnButtStomp()
 	{
-		GameObject gameObject = Instantiate(buttStompPrefab, transform.position, Quaternion.identity) as GameObject;
-		DamageBox component = gameObject.GetComponent<DamageBox>();
-		component.damagePower = getDamageByWaveSet(special1Damage, special1DamageIncreasePerWaveset);
-		Destroy(gameObject, 3f);
+		GameObject buttStomp = Instantiate(buttStompPrefab, transform.position, Quaternion.identity) as GameObject;
+		buttStomp.GetComponent<DamageBox>().damagePower = getDamageByWaveSet(special1Damage, special1DamageIncreasePerWaveset);
+		Destroy(buttStomp, 3f);
 	}
 	
 	public void SpawnGasCloud()
 	{
-		GameObject gameObject = Instantiate(gasCloudPrefab, transform.position + Vector3.up * 3.5f + -transform.forward * 3.5f, transform.rotation) as GameObject;
-		DamageBox component = gameObject.GetComponent<DamageBox>();
-		component.damagePower = getDamageByWaveSet(special3DamageGasCloud, special3DamageGasCloudIncreasePerWaveset);
+		GameObject gasCloud = Instantiate(gasCloudPrefab, transform.position + Vector3.up * 3.5f + -transform.forward * 3.5f, transform.rotation) as GameObject;
+		gasCloud.GetComponent<DamageBox>().damagePower = getDamageByWaveSet(special3DamageGasCloud, special3DamageGasCloudIncreasePerWaveset);
 	}
 	
 	public void SpawnSpookyGhost()
 	{
-		GameObject gameObject = Instantiate(spookyGhostPrefab, transform.position, transform.rotation) as GameObject;
-		gameObject.transform.Rotate(0f, 180f, 0f);
+		GameObject spookyGhost = Instantiate(spookyGhostPrefab, transform.position, transform.rotation) as GameObject;
+		spookyGhost.transform.Rotate(0f, 180f, 0f);
 	}
 	
 	public void SpawnCoolant()
 	{
-		GameObject gameObject = Instantiate(coolantPrefab, transform.position, Quaternion.identity) as GameObject;
-		Debug.Log("Spawned Coolant at: " + gameObject.transform.ToString());
+		GameObject coolant = Instantiate(coolantPrefab, transform.position, Quaternion.identity) as GameObject;
+		Debug.Log("Spawned Coolant at: " + coolant.transform.ToString());
 	}
 	
 	private void Start()
@@ -670,7 +658,7 @@ public class QuanolioAI : EnemyAI
 			if (specialAttack == 2)
 			{
 				Debug.Log("In special 2...");
-				if (GetWeaponsHitbox() && (transform.GetComponent<Animator>()).GetBool("looping"))
+				if (GetWeaponsHitbox() && GetComponent<Animator>().GetBool("looping"))
 				{
 					Debug.Log("Special2 attacking now...");
 					special2AttackTimer -= Time.deltaTime;
@@ -713,8 +701,8 @@ public class QuanolioAI : EnemyAI
 					if (special3RedirectTimer <= 0)
 					{
 						special3RedirectTimer = special3RedirectDelay;
-						PathfindingNode fartpathpathnode = GetFartPathNode(special3NodeChoices);
-						target = fartpathpathnode.gameObject;
+						PathfindingNode fartPathNode = GetFartPathNode(special3NodeChoices);
+						target = fartPathNode.gameObject;
 						FindNewPath();
 					}
 					special3FartTimer -= Time.deltaTime;
@@ -755,8 +743,7 @@ public class QuanolioAI : EnemyAI
 		Gizmos.DrawLine(transform.position, target.transform.position);
 		Gizmos.color = Color.magenta;
 		Gizmos.DrawLine(transform.position, oppositePosition);
-		Color forward = Color.green;
-		Gizmos.color = forward;
+		Gizmos.color = Color.green;
 		Gizmos.DrawLine(transform.position, DebugVector());
 	}
 }
