@@ -182,11 +182,11 @@ public class RADSpawner : MonoBehaviour
 		int levelWavesNum = Globals.dickBox.waveController.GetComponent<WaveController>().waves.Count - 1;
 		
 		// Get player's heath to determine better probability for healt pack
-		Health playerHealhScript = player.GetComponent<Health>();
+		Health playerHealthScript = player.GetComponent<Health>();
 		// With health below half, a normal wave gives 80% health pack, 7.5% speed boost, 5% field
 		// and 7.5% nuke. On the final wave the field band is empty (0.75 to 0.75), which gives
 		// 50%, 25%, 0% and 25%.
-		if( (playerHealhScript.currentHealth / playerHealhScript.maxHealth) < 0.5f){
+		if( (playerHealthScript.currentHealth / playerHealthScript.maxHealth) < 0.5f){
 			Debug.Log("more likely to get a health pack");
 			// give bigger probability for health pack
 			if( playerWave != levelWavesNum ){

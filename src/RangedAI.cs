@@ -54,7 +54,7 @@ public class RangedAI : EnemyAI
 
         if (canMove && PlayerTooClose())
         {
-            controller.SimpleMove((float)pawn.GetSpeed() * new Vector3(-targetDirection.x, targetDirection.y, -targetDirection.z));
+            controller.SimpleMove(pawn.GetSpeed() * new Vector3(-targetDirection.x, targetDirection.y, -targetDirection.z));
         }
     }
 

@@ -5,7 +5,7 @@ public class TeleportAI : EnemyAI
 	public GameObject[] spots = null;
 	public Vector3[] myPos = null;
 	
-	private Transform myTransform;
+	private Transform spotTransform;
 	
 	public int spotsLen = 0;
 	
@@ -28,8 +28,8 @@ public class TeleportAI : EnemyAI
 	{
 		for(int i = 0; i < spots.Length; i++)
 		{
-			myTransform = spots[i].transform;
-			myPos[i] = myTransform.position;
+			spotTransform = spots[i].transform;
+			myPos[i] = spotTransform.position;
 		}
 		timer += Time.deltaTime;
 		if(timer > gap)

@@ -17,8 +17,8 @@ public class TrollAI : EnemyAI {
 	
 	private void RotateTowardsPlayer(Vector3 vectorToPlayer, float rotationSpeed) {
 		Quaternion currentRotation = transform.localRotation;
-		Quaternion lookVector = Quaternion.LookRotation(vectorToPlayer.normalized);
-		Quaternion finalRotation = Quaternion.RotateTowards(currentRotation, lookVector, rotationSpeed * Time.deltaTime);
+		Quaternion lookRotation = Quaternion.LookRotation(vectorToPlayer.normalized);
+		Quaternion finalRotation = Quaternion.RotateTowards(currentRotation, lookRotation, rotationSpeed * Time.deltaTime);
 		transform.localRotation = finalRotation;
 	}
 	

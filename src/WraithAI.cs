@@ -85,7 +85,7 @@ public class WraithAI : EnemyAI {
 		  	RotateTowardsPlayer(vectorToTarget, 360f);
 			if(canMove)
 			{
-				controller.Move((float)pawn.GetSpeed() * vectorToTarget.normalized * Time.deltaTime);
+				controller.Move(pawn.GetSpeed() * vectorToTarget.normalized * Time.deltaTime);
 				if(vectorToTarget.magnitude <= target.GetComponent<CharacterController>().radius + minAttackDistance)
 				{
               		currentState = aiState.ATTACKING;
@@ -107,7 +107,7 @@ public class WraithAI : EnemyAI {
 			vectorToPlayer.y = 0;
 		  	RotateTowardsPlayer(vectorToPlayer, 360f);
 			if(canMove)
-				controller.Move((float)pawn.GetSpeed() * vectorToPlayer.normalized * Time.deltaTime);
+				controller.Move(pawn.GetSpeed() * vectorToPlayer.normalized * Time.deltaTime);
 			
 			// Create the imaginary attack Cylinder
 			if(Vector2.Distance(new Vector2(transform.position.x, transform.position.z), new Vector2(target.transform.position.x, target.transform.position.z)) > target.GetComponent<CharacterController>().radius + minAttackDistance)
