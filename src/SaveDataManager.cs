@@ -83,17 +83,13 @@ public class SaveDataManager : MonoBehaviour
 		// Grab the default character stats from the primary game prefabs.
 		for (int i = 0; i < playerPrefabs.Count; i++)
 		{
-			CharacterStats tempStats = new CharacterStats();
-			tempStats = playerPrefabs[i].stats;
-			defaultCharacters.Add(tempStats);
+			defaultCharacters.Add(playerPrefabs[i].stats);
 		}
 		
 		// Grab the default weapon stats from the primary game prefabs.
 		for (int i = 0; i < weaponPrefabs.Count; i++)
 		{
-			WeaponStats tempStats = new WeaponStats();
-			tempStats = weaponPrefabs[i].stats;
-			defaultWeapons.Add(tempStats);
+			defaultWeapons.Add(weaponPrefabs[i].stats);
 		}
 		
 		// Remainder of stats are just entered in the prefab itself independently.

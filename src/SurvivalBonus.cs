@@ -9,8 +9,8 @@ public class SurvivalBonus : MonoBehaviour {
 
 	void UpdateSurvivalBonus()
 	{
-		GameObject dickBoxObject = Globals.dickBox.player;
-		Player playerData = dickBoxObject.GetComponent<Player>();
+		GameObject playerObject = Globals.dickBox.player;
+		Player playerData = playerObject.GetComponent<Player>();
 
 		gameObject.GetComponent<UILabel>().text = playerData.bonusGold.ToString();
 	}

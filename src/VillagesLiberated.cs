@@ -10,8 +10,8 @@ public class VillagesLiberated : MonoBehaviour {
 	void UpdateVillagesLiberated()
 	{
 		GameObject waveControllerObject = Globals.dickBox.waveController;
-		WaveController playerData = waveControllerObject.GetComponent<WaveController>();
-		int value = playerData.currentWaveSet - 1;
+		WaveController waveController = waveControllerObject.GetComponent<WaveController>();
+		int value = waveController.currentWaveSet - 1;
 		gameObject.GetComponent<UILabel>().text = value.ToString();
 	}
 }

@@ -10,8 +10,8 @@ public class WavesCompleted : MonoBehaviour {
 	void UpdateWavesCompleted()
 	{
 		GameObject waveControllerObject = Globals.dickBox.waveController;
-		WaveController playerData = waveControllerObject.GetComponent<WaveController>();
+		WaveController waveController = waveControllerObject.GetComponent<WaveController>();
 		
-		gameObject.GetComponent<UILabel>().text = (playerData.currentWave + ((playerData.currentWaveSet-1)*10)).ToString();
+		gameObject.GetComponent<UILabel>().text = (waveController.currentWave + ((waveController.currentWaveSet-1)*10)).ToString();
 	}
 }
