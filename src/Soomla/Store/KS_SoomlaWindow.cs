@@ -23,9 +23,7 @@ public class KS_SoomlaWindow : MonoBehaviour
 			DontDestroyOnLoad(gameObject);
 		} else {
 			// The window kept from the first load stays; this scene's labels take over the display.
-			staticCharGold = charGold;
-			staticCharCoolant = charCoolant;
-			staticWeaponGold = weaponGold;
+			UseThisScenesLabels();
 			UpdateGold();
 			Destroy(this);
 		}
@@ -38,15 +36,19 @@ public class KS_SoomlaWindow : MonoBehaviour
 	public UILabel charCoolant;
 	public UILabel weaponGold;
 
+	void UseThisScenesLabels() {
+		staticCharGold = charGold;
+		staticCharCoolant = charCoolant;
+		staticWeaponGold = weaponGold;
+	}
+
 	//event handler is set
 	public static KS_SoomlaEvents handler;
 
 	
 	void Start() {
 		print ("restarted");
-		staticCharGold = charGold;
-		staticCharCoolant = charCoolant;
-		staticWeaponGold = weaponGold;
+		UseThisScenesLabels();
 		if (!Globals.soomlaConnected) {
 			StoreEvents.OnSoomlaStoreInitialized += OnSoomlaInitialized;
 			handler = new KS_SoomlaEvents();
