@@ -289,7 +289,6 @@ public class QuanolioAI : EnemyAI
 		FindNewPath();
 		target = savedTarget;
 		PathfindingNode firstNodeToA = pathNodesList[0];
-		savedTarget = target;
 		target = b.gameObject;
 		FindNewPath();
 		target = savedTarget;
